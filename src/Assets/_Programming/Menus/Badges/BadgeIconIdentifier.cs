@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BadgeIconIdentifier : MonoBehaviour {
+	
+	public BadgeManager.Badge badge;
+	
+	public string activeSpriteID;
+	public string deactiveSpriteID;
+}

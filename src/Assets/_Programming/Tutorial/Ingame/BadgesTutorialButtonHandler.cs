@@ -1,0 +1,24 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class BadgesTutorialButtonHandler : ButtonHandler {
+	
+	private static Dictionary<string, int> di;
+	
+	public override void OnButtonPressed (Button button) {
+		switch (button.name)
+		{
+		case "Ok":
+			SingletonMonoBehaviour<Ingame>.Instance.InitializePushBadgeTutorial();
+			Destroy(this.gameObject);
+			break;
+		default: break;
+		}
+	}
+	
+	
+	
+	public override void OnButtonEntered (Button button) {}	
+	
+	public override void OnButtonExited (Button button){}
+}
