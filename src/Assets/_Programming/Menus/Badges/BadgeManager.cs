@@ -460,7 +460,7 @@ public class BadgeManager : SingletonMonoBehaviour<BadgeManager> {
 				safetyBadgeMaxMoney[i] = lc.maxMoneyForSavetyBadge;
 				
 				// material badge
-				if(lc.materialBadgeOptions == LevelController.MaterialBadgeOptions.USE_MONEY) {
+				if(lc.materialBadgeOptions == LevelController.MaterialBadgeOptions.USE_BUDGET) {
 					materialBadgeMaxMoney[i] = lc.maxMoneyForMaterialBadge;
 					materialBadgeMaxElements[i] = 0;
 				}

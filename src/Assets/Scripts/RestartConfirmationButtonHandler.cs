@@ -1,0 +1,31 @@
+using UnityEngine;
+
+[AddComponentMenu("TordeRel/Bridge/GUI/RestartConfirmationButtonHandler")]
+public class RestartConfirmationButtonHandler : ButtonHandler
+{
+	public override void OnButtonPressed(Button button)
+	{
+		var name = button.name;
+		switch (name)
+		{
+		case "YesButton":
+			SingletonMonoBehaviour<PlayerProfile>.Instance.Reset(true);
+			SingletonMonoBehaviour<ScreenController>.Instance.LoadSceneWithLoadingScene("MenuLoadingScreen", "StartMenu");
+			break;
+		case "NoButton":
+			SingletonMonoBehaviour<ScreenController>.Instance.LoadSceneWithLoadingScene("MenuLoadingScreen", "StartMenu");
+			break;
+		default:
+			Debug.LogError(base.name + ":ButtonHandler: Unhandled button press '" + button.name + "'");
+			break;
+		}
+	}
+
+	public override void OnButtonEntered(Button button)
+	{
+	}
+
+	public override void OnButtonExited(Button button)
+	{
+	}
+}
