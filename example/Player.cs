@@ -222,6 +222,14 @@ namespace BridgeConstructorStart
 				tk2dTextMesh label = t.GetComponent<tk2dTextMesh>();
 				if (label != null)
 					line += " \"" + (label.text ?? string.Empty).Replace("\n", "\\n") + "\"";
+				Collider collider = t.GetComponent<Collider>();
+				Camera camera = CameraFor(t.gameObject.layer);
+				if (collider != null && camera != null)
+				{
+					Vector3 p = camera.WorldToScreenPoint(collider.bounds.center);
+					if (p.z > 0 && p.x >= 0 && p.y >= 0 && p.x <= Screen.width && p.y <= Screen.height)
+						line += string.Format(CultureInfo.InvariantCulture, " @{0:0},{1:0}", p.x, p.y);
+				}
 				_output.WriteLine(line);
 			}
 			for (int i = 0; i < t.childCount; i++)

@@ -71,6 +71,11 @@ namespace BridgeConstructorStart
 			screenshots.region3DefaultScreenshots = Textures(8);
 			screenshots.region4DefaultScreenshots = Textures(8);
 
+			Add<OldFingerGestures.FingerGestures>(entry, "FingerGestures");
+			AnimationCurvesManager curves = Add<AnimationCurvesManager>(entry, "AnimationCurvesManager");
+			curves.tutorialInit = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.3f, 1));
+			curves.tutorialDestroy = new AnimationCurve(new Keyframe(0, 1), new Keyframe(0.3f, 0));
+			curves.tutorialHighLightButton = new AnimationCurve(new Keyframe(0, 1), new Keyframe(0.5f, 1.2f), new Keyframe(1, 1));
 			BadgeManager badges = Add<BadgeManager>(entry, "BadgeManager");
 			badges.badgesRequiredForRegion = new[] { 20, 60, 120 };
 			for (int r = 0; r < RegionLoader.REGION_COUNT; r++)

@@ -54,6 +54,11 @@ namespace BridgeConstructorStart
 			{
 				int region = r;
 				Register(RegionLoader.GetRegionIdentifier(region), delegate { BuildRegion(region); });
+				for (int l = 0; l < LevelLoader.LEVEL_COUNT; l++)
+				{
+					int level = l;
+					Register(RegionLoader.GetRegionIdentifier(region) + LevelLoader.GetLevelIdentifier(level), delegate { BuildLevel(region, level); });
+				}
 			}
 		}
 

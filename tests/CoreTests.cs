@@ -5,11 +5,11 @@ public class CfgParserTests
 	[Fact]
 	public void ReadsTypedEntriesAndSkipsOthers()
 	{
-		var cfg = new CfgParser("DisplayFPS=1\r\nMusic = 0\nName=\"Bridge\"\nRatio=2.5\nbroken line\na=b=c\n");
+		var cfg = new CfgParser("DisplayFPS=1\r\n Music = 0 \nName=\"Bridge\"\nRatio=2.5\nbroken line\na=b=c\n");
 		bool fps = false, music = true;
 		Assert.True(cfg.Get("DisplayFPS", ref fps));
 		Assert.True(fps);
-		Assert.True(cfg.Get("Music ", ref music));
+		Assert.True(cfg.Get("Music", ref music));
 		Assert.False(music);
 		string name = null;
 		Assert.True(cfg.Get("Name", ref name));

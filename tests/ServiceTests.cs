@@ -57,18 +57,10 @@ public class ServiceTests : IDisposable
 		EngineHost.Step(4 * 60);
 		Assert.DoesNotContain("GamersNetwork: ReportAchievementSuccess: BCP_CloseCall", _log); // no network: no retry
 
-		_SetInternetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
+		Application.SetInternetReachability(NetworkReachability.ReachableViaLocalAreaNetwork); // the host reports a network
 		EngineHost.Step(4 * 60);
 		Assert.Contains("GamersNetwork: ReportAchievementSuccess: BCP_CloseCall", _log);
 		Assert.Equal(100f, achievement.percent);
-	}
-
-	// The host reports a network (the engine stand-in's host setter; Unity's property is read-only).
-	private static void _SetInternetReachability(NetworkReachability reachability)
-	{
-		MethodInfo set = typeof(Application).GetMethod("SetInternetReachability");
-		Assert.True(set != null, "the engine host has no Application.SetInternetReachability yet");
-		set.Invoke(null, new object[] { reachability });
 	}
 
 	[Fact]

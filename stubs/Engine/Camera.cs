@@ -15,7 +15,6 @@ namespace UnityEngine
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 		public RenderTexture targetTexture;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
-		float _aspect = -1f;
 
 		// the enabled camera on an active object tagged MainCamera
 		public static Camera main
@@ -31,29 +30,19 @@ namespace UnityEngine
 		// the player's settings are not here: Unity's default, forward rendering
 		public RenderingPath actualRenderingPath { get { return RenderingPath.Forward; } }
 
+		// the size in pixels of what the camera renders into: its texture or the screen
+		Vector2 _Target { get { return targetTexture != null ? new Vector2(targetTexture.width, targetTexture.height) : new Vector2(Screen.width, Screen.height); } }
+
 		public Rect pixelRect
 		{
-			get
-			{
-				float w = targetTexture != null ? targetTexture.width : Screen.width;
-				float h = targetTexture != null ? targetTexture.height : Screen.height;
-				return new Rect(rect.x * w, rect.y * h, rect.width * w, rect.height * h);
-			}
-			set
-			{
-				float w = targetTexture != null ? targetTexture.width : Screen.width;
-				float h = targetTexture != null ? targetTexture.height : Screen.height;
-				rect = new Rect(value.x / w, value.y / h, value.width / w, value.height / h);
-			}
+			get { Vector2 t = _Target; return new Rect(rect.x * t.x, rect.y * t.y, rect.width * t.x, rect.height * t.y); }
+			set { Vector2 t = _Target; rect = new Rect(value.x / t.x, value.y / t.y, value.width / t.x, value.height / t.y); }
 		}
 
-		public float aspect
-		{
-			get { if (_aspect > 0f) return _aspect; Rect r = pixelRect; return r.height > 0f ? r.width / r.height : 1f; }
-			set { _aspect = value; }
-		}
+		// width over height of the pixel rectangle (nothing here sets another aspect, so there is none to reset)
+		public float aspect { get { Rect r = pixelRect; return r.height > 0f ? r.width / r.height : 1f; } }
 
-		public void ResetAspect() { _aspect = -1f; }
+		public void ResetAspect() { }
 
 		// half the view's height at the given distance along the view direction
 		float _HalfHeight(float distance)

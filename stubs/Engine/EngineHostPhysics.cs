@@ -1,26 +1,12 @@
 // Stand-in for Unity's physics step (engine not available here): the host's reset of input and physics state, and the fixed step that moves rigidbodies and sends OnTriggerEnter.
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
 	public static partial class EngineHost
 	{
-		// the (trigger, other) collider pairs that overlapped at the last step
-		static HashSet<KeyValuePair<Collider, Collider>> _overlaps = new HashSet<KeyValuePair<Collider, Collider>>(new _PairComparer());
-
-		class _PairComparer : IEqualityComparer<KeyValuePair<Collider, Collider>>
-		{
-			public bool Equals(KeyValuePair<Collider, Collider> a, KeyValuePair<Collider, Collider> b)
-			{
-				return ReferenceEquals(a.Key, b.Key) && ReferenceEquals(a.Value, b.Value);
-			}
-
-			public int GetHashCode(KeyValuePair<Collider, Collider> p)
-			{
-				return RuntimeHelpers.GetHashCode(p.Key) * 31 + RuntimeHelpers.GetHashCode(p.Value);
-			}
-		}
+		// the (trigger, other) collider pairs, by their ids (hash codes), that overlapped at the last step
+		static HashSet<long> _overlaps = new HashSet<long>();
 
 		static partial void OnReset()
 		{
@@ -65,6 +51,7 @@ namespace UnityEngine
 		// the cores of two convex shapes come within their radii: alternate closest points until they settle
 		internal static bool _Overlap(Collider a, Collider b)
 		{
+			if ((a._Center - b._Center).magnitude > a.bounds.extents.magnitude + b.bounds.extents.magnitude) return false;
 			float r = a._Radius + b._Radius;
 			Vector3 p = a._Center, q = b._Closest(p);
 			for (int i = 0; i < 16; i++)
@@ -81,8 +68,8 @@ namespace UnityEngine
 		static void _CheckTriggers()
 		{
 			List<Collider> all = Physics._Colliders(Physics.AllLayers);
-			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>(new _PairComparer());
-			List<KeyValuePair<Collider, Collider>> entered = new List<KeyValuePair<Collider, Collider>>();
+			HashSet<long> now = new HashSet<long>();
+			List<Collider[]> entered = new List<Collider[]>();
 			foreach (Collider trigger in all)
 			{
 				if (!trigger.isTrigger) continue;
@@ -93,18 +80,18 @@ namespace UnityEngine
 					Rigidbody body = other.attachedRigidbody;
 					if (body == null || body == triggerBody) continue;
 					// two triggers on bodies: one pair, not two
-					if (other.isTrigger && triggerBody != null && RuntimeHelpers.GetHashCode(other) < RuntimeHelpers.GetHashCode(trigger)) continue;
+					if (other.isTrigger && triggerBody != null && other.GetHashCode() < trigger.GetHashCode()) continue;
 					if (!_Overlap(trigger, other)) continue;
-					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(trigger, other);
+					long pair = ((long)trigger.GetHashCode() << 32) | (uint)other.GetHashCode();
 					now.Add(pair);
-					if (!_overlaps.Contains(pair)) entered.Add(pair);
+					if (!_overlaps.Contains(pair)) entered.Add(new[] { trigger, other });
 				}
 			}
 			_overlaps = now;
-			foreach (KeyValuePair<Collider, Collider> pair in entered)
+			foreach (Collider[] pair in entered)
 			{
-				if (pair.Key != null && pair.Value != null) pair.Key.gameObject.SendMessage("OnTriggerEnter", pair.Value, SendMessageOptions.DontRequireReceiver);
-				if (pair.Key != null && pair.Value != null) pair.Value.gameObject.SendMessage("OnTriggerEnter", pair.Key, SendMessageOptions.DontRequireReceiver);
+				if (pair[0] != null && pair[1] != null) pair[0].gameObject.SendMessage("OnTriggerEnter", pair[1], SendMessageOptions.DontRequireReceiver);
+				if (pair[0] != null && pair[1] != null) pair[1].gameObject.SendMessage("OnTriggerEnter", pair[0], SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}

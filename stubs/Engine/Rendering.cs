@@ -65,6 +65,7 @@ namespace UnityEngine
 					sharedMesh = _instance = sharedMesh != null ? sharedMesh._Copy() : new Mesh();
 				return _instance;
 			}
+			set { sharedMesh = _instance = value; }
 		}
 	}
 
@@ -84,6 +85,7 @@ namespace UnityEngine
 		Material _Own(Material m)
 		{
 			if (_own.Contains(m)) return m;
+			_own.RemoveAll(x => System.Array.IndexOf(sharedMaterials, x) < 0);
 			Material copy = m != null ? new Material(m) { name = m.name + " (Instance)" } : new Material((Shader)null);
 			_own.Add(copy);
 			return copy;
@@ -111,11 +113,11 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		static readonly string[] _names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
+		// Unity's six levels, Fastest (0) to Fantastic (5); Good (3) to begin with
 		static int _level = 3;
 
 		public static int GetQualityLevel() { return _level; }
-		public static void SetQualityLevel(int index) { _level = Mathf.Clamp(index, 0, _names.Length - 1); }
+		public static void SetQualityLevel(int index) { _level = Mathf.Clamp(index, 0, 5); }
 		internal static void Reset() { _level = 3; }
 	}
 

@@ -3,15 +3,12 @@ namespace UnityEngine
 {
 	public class WWW
 	{
-		public string url { get; private set; }
 		public string error { get; private set; }
 		public byte[] bytes { get; private set; }
-		public bool isDone { get { return true; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 
 		public WWW(string url)
 		{
-			this.url = url;
 			bytes = new byte[0];
 			try
 			{

@@ -54,7 +54,9 @@ namespace UnityEngine
 				return Enum.TryParse(c.EnglishName.Split(' ')[0], out l) ? l : SystemLanguage.Unknown;
 			}
 		}
-		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
+		// No network here unless the host says otherwise.
+		public static NetworkReachability internetReachability { get; private set; }
+		public static void SetInternetReachability(NetworkReachability reachability) { internetReachability = reachability; }
 		public static int targetFrameRate { get; set; } = -1;
 
 		public static string persistentDataPath
@@ -111,6 +113,7 @@ namespace UnityEngine
 			_loadedLevelName = "";
 			_loadedLevel = -1;
 			targetFrameRate = -1;
+			internetReachability = NetworkReachability.NotReachable;
 		}
 	}
 }

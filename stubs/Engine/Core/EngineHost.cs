@@ -19,7 +19,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> _scenes = new Dictionary<string, Action>();
 		static readonly List<string> _sceneOrder = new List<string>();
 		static readonly List<AsyncOperation> _loadOperations = new List<AsyncOperation>();
-		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> _methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> _methods = new Dictionary<(Type, string), MethodInfo>();
 		static string _pendingLoad;
 		static bool _inFrame, _quitPending, _quitRequested, _sceneLoadedBefore;
 		static int _building, _fixedSteps;
@@ -321,13 +321,12 @@ namespace UnityEngine
 
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
-			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
 			MethodInfo found;
-			if (_methods.TryGetValue(key, out found)) return found;
+			if (_methods.TryGetValue((type, name), out found)) return found;
 			for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethodDefinition) { found = m; break; }
-			_methods[key] = found;
+			_methods[(type, name)] = found;
 			return found;
 		}
 
