@@ -33,7 +33,6 @@ namespace BridgeConstructorStart
 			string src = Scenes.FindSourceFolder();
 			Directory.SetCurrentDirectory(src);	// GameCfgFile reads Cfg/game.cfg relative to the working folder
 			EngineHost.Reset();
-			if (Environment.GetEnvironmentVariable("G_TRACE") != null) Application.logMessageReceived += (c, st, t) => { if (t == LogType.Exception || t == LogType.Error) Console.Error.WriteLine("TRACE " + c + "\n" + st); };
 			Screen.SetResolution(1024, 768, false);
 			Scenes.RegisterAll(src);
 			EngineHost.LoadScene(Scenes.Entry);
@@ -69,7 +68,6 @@ namespace BridgeConstructorStart
 				case "show": Show(); break;
 				case "quit":
 					Application.Quit();
-					EngineHost.Step(1);
 					return false;
 				default: _output.WriteLine("unknown command: " + line.Trim()); break;
 				}
