@@ -50,6 +50,9 @@ namespace BridgeConstructorStart
 				new ConfigurableLocalizer.LanguageNameAndTextFile { name = "English", textFile = Data("English.txt") },
 				new ConfigurableLocalizer.LanguageNameAndTextFile { name = "German", textFile = Data("German.txt") },
 			};
+			GameObject translation = Make("TranslationService", entry);
+			Add<Initializer>(translation);	// InitializationBehaviours initialize through it
+			Add<TordeRel.Localization.TranslationService>(translation).languageFile = Data("Translation.json");
 
 			// profile, loaders and settings
 			Add<FacebookAuthorizerController>(entry, "FacebookAuthorizerController");

@@ -25,6 +25,7 @@ namespace BridgeConstructorStart
 			Add<Camera>(Root("Sky Camera", "SkyCamera")).depth = -1;
 
 			LevelSettings(Root("Level"), region, level);
+			Add<LevelInterstitial>(Root("LevelInterstitial"));
 
 			GameObject plane = Root("ConstructionPlane");
 			plane.transform.localScale = new Vector3(10, 10, 1);
@@ -156,6 +157,11 @@ namespace BridgeConstructorStart
 			Add<AnimateableDestroy>(go);
 			if (name == "tutorialArrow")
 				Add<TutorialArrow>(go);
+			if (name == "tutorialMsgBox_Badges")
+			{
+				Add<BadgesTutorialButtonHandler>(go);
+				Button("Ok", go, 0, -60, text: "LC_OK");
+			}
 			return go.transform;
 		}
 
@@ -229,9 +235,7 @@ namespace BridgeConstructorStart
 			ingame.simulateButton = Highlightable(Button("SimulateButton", edit, 440, -320, 96, 64));
 			ingame.undoButton = Highlightable(Button("UndoButton", edit, 340, -320, 64, 64));
 			Button("BackButton", edit, -440, 330, 64, 64);
-			GameObject badgeMenu = GuiPrefab("BadgeMenu", prefabs, 0, 0);
-			Add<BadgeMenu>(badgeMenu);
-			editHandler.badgeMenu = badgeMenu.transform;
+			editHandler.badgeMenu = BadgeMenuPrefab(GuiPrefab("BadgeMenu", prefabs, 0, 0)).transform;
 			GameObject clear = GuiPrefab("ClearBridgeMenu", prefabs, 0, 0);
 			Add<ClearBridgeMenuButtonHandler>(clear);
 			Label("Question", clear, 0, 60, "LC_Clear_Question");
@@ -327,16 +331,92 @@ namespace BridgeConstructorStart
 			handler.retryButton = Button("BackButton", center, -300, -250, text: "LC_Retry");
 			handler.nextButton = Button("NextButton", center, 300, -250, text: "LC_Next");
 			handler.facebookButton = Button("FacebookButton", center, 0, -250, text: "LC_Facebook");
-			Button("CancelButton", center, 0, -180, text: "LC_Cancel");
-			handler.facebookDialogPrefab = MessageBoxPrefab(prefabs, "FacebookDialog", string.Empty, false);
+			handler.facebookDialogPrefab = FacebookDialogPrefab(prefabs);
 			GameObject badges = Make("Badges", center, 0, -10);
 			handler.badges = badges.transform;
 			ScoreScreenBadgeVisualization visualization = Add<ScoreScreenBadgeVisualization>(badges);
-			foreach (string badge in new[] { "Car", "Truck", "Money", "Safety", "Material" })
+			for (int i = 0; i < _badgeNames.Length; i++)
 			{
-				Sprite("BadgeSymbol" + badge, badges);
-				Sprite("BadgeSymbol" + badge + "Done", badges);
+				// a badge symbol shows its info box while it is held
+				string badge = _badgeNames[i];
+				GameObject symbol = Sprite("BadgeSymbol" + badge, badges, -200 + 100 * i, 0);
+				Add<BoxCollider>(symbol).size = new Vector3(80, 80, 1);
+				Add<ClickableObject>(symbol);
+				Add<BadgeInfoBoxScoreScreen>(symbol).badgeType = (BadgeManager.Badge)i;
+				Sprite("BadgeSymbol" + badge + "Done", badges, -200 + 100 * i, 0);
+				BadgeInfo(Make("BadgeInfoBox" + badge, badges, 0, 120), (BadgeManager.Badge)i, 0, 0);
 				typeof(ScoreScreenBadgeVisualization).GetField(badge.ToLowerInvariant() + "Badge").SetValue(visualization, Sprite(badge + "Badge", prefabs).transform);
+			}
+		}
+
+		static readonly string[] _badgeNames = { "Car", "Truck", "Money", "Safety", "Material" };
+
+		/// <summary>The dialog shown while the score screenshot is posted: its message, the cog wheels, and Cancel (pressed to the score screen it is put under).</summary>
+		static GameObject FacebookDialogPrefab(GameObject prefabs)
+		{
+			GameObject go = GuiPrefab("FacebookDialog", prefabs, 0, 0);
+			FacebookBox box = Add<FacebookBox>(go);
+			box.backgroundSprite = Sprite("Background", go).transform;
+			box.label = Label("Text", go, 0, 20, string.Empty);
+			box.lineWidth = 40;
+			box.largeCogWheel = Add<RotatingObject>(Sprite("LargeCogWheel", go, -30, 80));
+			box.smallCogWheel = Add<RotatingObject>(Sprite("SmallCogWheel", go, 30, 100));
+			Button("CancelButton", go, 0, -60, text: "LC_Cancel");
+			return go;
+		}
+
+		/// <summary>The badge menu of a level (opened from the edit GUI, closed by a tap): each badge's icon, lit once the profile has it, and its limits.</summary>
+		static GameObject BadgeMenuPrefab(GameObject menu)
+		{
+			Add<BadgeMenu>(menu).registerFingerEvents = true;
+			Sprite("Background", menu);
+			Label("Title", menu, 0, 200, "LC_Badges");
+			GameObject icons = Make("Icons", menu, 0, 100);
+			for (int i = 0; i < _badgeNames.Length; i++)
+			{
+				BadgeMenuIconIdentifier icon = Add<BadgeMenuIconIdentifier>(Sprite(_badgeNames[i] + "Icon", icons, -200 + 100 * i, 0));
+				icon.badge = (BadgeManager.Badge)i;
+				icon.activeSpriteID = "badge_" + _badgeNames[i].ToLowerInvariant();
+				icon.deactiveSpriteID = icon.activeSpriteID + "_inactive";
+				BadgeInfo(menu, (BadgeManager.Badge)i, -200 + 100 * i, 40);
+			}
+			return menu;
+		}
+
+		/// <summary>One badge's description and limits (BadgeText labels) below a BadgeMenu; the material badge also shows which materials it allows.</summary>
+		static void BadgeInfo(GameObject menu, BadgeManager.Badge badge, float x, float y)
+		{
+			if (menu.GetComponent<BadgeMenu>() == null)
+			{
+				Add<BadgeMenu>(menu);
+				Sprite("Background", menu);
+			}
+			string name = _badgeNames[(int)badge];
+			Label(name + "Description", menu, x, y, "LC_Badge_" + name);
+			switch (badge)
+			{
+			case BadgeManager.Badge.MONEYSAVER:
+				Add<BadgeText>(Label("MaxMoney", menu, x, y - 30, string.Empty).gameObject).badgeToDescribe = BadgeText.BadgeDescriptions.MONEYMAXMONEY;
+				break;
+			case BadgeManager.Badge.SAFETY:
+				Add<BadgeText>(Label("MaxForce", menu, x, y - 30, string.Empty).gameObject).badgeToDescribe = BadgeText.BadgeDescriptions.SAFETYMAXFORCE;
+				Add<BadgeText>(Label("MaxMoney", menu, x, y - 60, string.Empty).gameObject).badgeToDescribe = BadgeText.BadgeDescriptions.SAFETYMAXMONEY;
+				break;
+			case BadgeManager.Badge.MATERIAL:
+				Add<BadgeText>(Label("MaxMaterialMoney", menu, x, y - 30, string.Empty).gameObject).badgeToDescribe = BadgeText.BadgeDescriptions.MATERIALMAXMONEY;
+				Add<BadgeText>(Label("MaxElements", menu, x, y - 60, string.Empty).gameObject).badgeToDescribe = BadgeText.BadgeDescriptions.MATERIALMAXELEMENTS;
+				Add<BadgeMenuMaterialBadgeIconVisualization>(Sprite("MoneyIcon", menu, x - 40, y - 30)).materialProperty = BadgeMenuMaterialBadgeIconVisualization.MaterialProperties.MONEY;
+				Add<BadgeMenuMaterialBadgeIconVisualization>(Sprite("ElementsIcon", menu, x - 40, y - 60)).materialProperty = BadgeMenuMaterialBadgeIconVisualization.MaterialProperties.ELEMENTS;
+				GameObject materials = Make("Materials", menu, x, y - 90);
+				string[] names = { "Wood", "Steel", "Concrete", "Cable" };
+				for (int i = 0; i < names.Length; i++)
+				{
+					string material = names[i];
+					BadgeMaterial icon = Add<BadgeMaterial>(Sprite(material, materials, -30 + 20 * i, 0));
+					icon.idActive = "material_" + material.ToLowerInvariant();
+					icon.idDeactive = icon.idActive + "_inactive";
+				}
+				break;
 			}
 		}
 	}

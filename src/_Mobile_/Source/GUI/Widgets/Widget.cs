@@ -14,8 +14,7 @@ public static class Widget
 		Collider = 2,
 		Camera = 4,
 		SpriteButton = 8,
-		Behaviour = 16,
-		All = Renderer | Collider | Camera | SpriteButton | Behaviour,
+		All = Renderer | Collider | Camera | SpriteButton,
 		AllButCamera = All & ~Camera,
 		AllButRendererCamera = All & ~(Renderer | Camera)
 	}
@@ -50,7 +49,9 @@ public static class Widget
 	}
 
 	/// <summary>
-	/// Enables or disables the components of the kinds in the mask on the branch and all below it.
+	/// Enables or disables the components of the kinds in the mask on the branch and all below it:
+	/// what shows (renderers, cameras) and what takes the pointer (colliders, sprite buttons). The branch's
+	/// other behaviours (its button handlers) stay enabled, so a hidden dialog keeps its state.
 	/// </summary>
 	public static void SetEnabledBranch(Transform branch, ComponentMask mask, bool isEnabled)
 	{
@@ -66,15 +67,15 @@ public static class Widget
 				if((mask & ComponentMask.Collider) != 0)
 					((Collider)component).enabled = isEnabled;
 			}
-			else if(component is Behaviour)
+			else if(component is Camera)
 			{
-				ComponentMask kind = ComponentMask.Behaviour;
-				if(component is Camera)
-					kind = ComponentMask.Camera;
-				else if(component is SpriteButton)
-					kind = ComponentMask.SpriteButton;
-				if((mask & kind) != 0)
-					((Behaviour)component).enabled = isEnabled;
+				if((mask & ComponentMask.Camera) != 0)
+					((Camera)component).enabled = isEnabled;
+			}
+			else if(component is SpriteButton)
+			{
+				if((mask & ComponentMask.SpriteButton) != 0)
+					((SpriteButton)component).enabled = isEnabled;
 			}
 		}
 	}

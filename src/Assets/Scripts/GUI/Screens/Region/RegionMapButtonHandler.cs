@@ -3,6 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The region map: a level button ("Level{n}Button") chooses an open level and shows its info from the
 /// level info table; Play loads it, Load opens the saved bridges of it, Back returns to the overview.
+/// Back from a level of this region, that level is chosen (the next one after it was accomplished),
+/// else the last open level.
 /// A level is open when it is the region's first, when the one before it is accomplished, or when the
 /// cheats unlock all levels.
 /// </summary>
@@ -23,15 +25,29 @@ public class RegionMapButtonHandler : ButtonHandler
 
 	private void Start()
 	{
-		_region = SingletonMonoBehaviour<RegionLoader>.Instance.currentRegion;
-		level = 0;
-		for (int l = 1; l < LevelLoader.LEVEL_COUNT; ++l)
+		RegionLoader regionLoader = SingletonMonoBehaviour<RegionLoader>.Instance;
+		_region = regionLoader.currentRegion;
+		level = SingletonMonoBehaviour<LevelLoader>.Instance.currentLevel;
+		if (regionLoader.IsCurrentRegionSameAsPreviousRegion() && level >= 0 && IsLevelOpen(level))
 		{
-			if (IsLevelOpen(l))
+			// back from a level of this region: that level, or the next one once it is accomplished
+			if (regionLoader.hasAccomplishedPreviousLevel && level + 1 < LevelLoader.LEVEL_COUNT && IsLevelOpen(level + 1))
 			{
-				level = l;
+				++level;
 			}
 		}
+		else
+		{
+			level = 0;
+			for (int l = 1; l < LevelLoader.LEVEL_COUNT; ++l)
+			{
+				if (IsLevelOpen(l))
+				{
+					level = l;
+				}
+			}
+		}
+		regionLoader.hasAccomplishedPreviousLevel = false;
 		UpdateLevelButtons();
 		_ShowLevelInfo();
 	}
@@ -100,7 +116,6 @@ public class RegionMapButtonHandler : ButtonHandler
 		switch (button.name)
 		{
 		case "PlayButton":
-			FlurryHelper.LogButtonPressed("PlayLevel");
 			SingletonMonoBehaviour<LevelLoader>.Instance.LoadLevel(_region, level);
 			break;
 		case "LoadButton":
