@@ -62,6 +62,8 @@ namespace BridgeConstructorStart
 				case "click": Click(F(a, 1), F(a, 2), 0); break;
 				case "rclick": Click(F(a, 1), F(a, 2), 1); break;
 				case "drag": Drag(F(a, 1), F(a, 2), F(a, 3), F(a, 4)); break;
+				case "hold": Hold(F(a, 1), F(a, 2), (int)F(a, 3)); break;
+				case "scroll": Scroll(F(a, 1)); break;
 				case "press": Press(Rest(a)); break;
 				case "key": Key(Rest(a)); break;
 				case "wait": EngineHost.Step(a.Length > 1 ? (int)F(a, 1) : 1); break;
@@ -121,6 +123,25 @@ namespace BridgeConstructorStart
 			EngineHost.Step(1 + SettleFrames);
 		}
 
+		/// <summary>Holds the left button down at a screen point for a number of frames (a long press).</summary>
+		public static void Hold(float x, float y, int frames)
+		{
+			MoveTo(x, y);
+			Input.SetMouseButton(0, true);
+			EngineHost.Step(frames);
+			Input.SetMouseButton(0, false);
+			EngineHost.Step(1 + SettleFrames);
+		}
+
+		/// <summary>Turns the mouse wheel by an amount for one frame (the "Mouse ScrollWheel" axis).</summary>
+		public static void Scroll(float amount)
+		{
+			Input.SetAxis("Mouse ScrollWheel", amount);
+			EngineHost.Step(1);
+			Input.SetAxis("Mouse ScrollWheel", 0);
+			EngineHost.Step(1 + SettleFrames);
+		}
+
 		/// <summary>Clicks the screen point of the named active object's collider centre, seen through the camera that renders its layer.</summary>
 		public static void Press(string name)
 		{
@@ -165,22 +186,25 @@ namespace BridgeConstructorStart
 			return best;
 		}
 
+		/// <summary>Presses a key or named button, or several held together ("LeftControl+L").</summary>
 		public static void Key(string name)
+		{
+			string[] names = name.Split('+');
+			foreach (string n in names)
+				SetKey(n, true);
+			EngineHost.Step(1);
+			foreach (string n in names)
+				SetKey(n, false);
+			EngineHost.Step(1 + SettleFrames);
+		}
+
+		static void SetKey(string name, bool down)
 		{
 			KeyCode key;
 			if (Enum.TryParse(name, true, out key))
-			{
-				Input.SetKey(key, true);
-				EngineHost.Step(1);
-				Input.SetKey(key, false);
-			}
+				Input.SetKey(key, down);
 			else
-			{
-				Input.SetButton(name, true);
-				EngineHost.Step(1);
-				Input.SetButton(name, false);
-			}
-			EngineHost.Step(1 + SettleFrames);
+				Input.SetButton(name, down);
 		}
 
 		static List<GameObject> Roots()
@@ -204,6 +228,9 @@ namespace BridgeConstructorStart
 				if (inEntry || !_entryRoots.Contains(root))
 					Show(root.transform, 1);
 			}
+			string[] drawn = GUI.drawnTexts;	// what OnGUI drew in the last frame (debug tools)
+			if (drawn.Length > 0)
+				_output.WriteLine("  OnGUI \"" + string.Join("\" \"", drawn).Replace("\n", "\\n") + "\"");
 		}
 
 		static void Show(Transform t, int depth)

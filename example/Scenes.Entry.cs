@@ -55,7 +55,9 @@ namespace BridgeConstructorStart
 			Add<TordeRel.Localization.TranslationService>(translation).languageFile = Data("Translation.json");
 
 			// profile, loaders and settings
-			Add<FacebookAuthorizerController>(entry, "FacebookAuthorizerController");
+			FacebookAuthorizerController facebook = Add<FacebookAuthorizerController>(entry, "FacebookAuthorizerController");
+			facebook.applicationId = "BridgeConstructor";
+			facebook.publishPermissions = new[] { "publish_actions" };	// the score screen posts its screenshot
 			Add<AudioController>(entry, "AudioController");
 			Add<DisplayFPS>(entry, "DisplayFPS");
 			Add<PlayerProfile>(entry, "PlayerProfile").isDebugLogging = true;
@@ -65,7 +67,13 @@ namespace BridgeConstructorStart
 			Add<RegionLoader>(entry, "RegionLoader").isDebugLoggingStatus = true;
 			Add<SavegameController>(entry, "SavegameController").isDebugLoggingStatus = true;
 			Add<BridgeGameCfgFile>(entry, "GameCfgFile");
-			Add<Cheat>(entry, "Cheat");
+			Cheat cheat = Add<Cheat>(entry, "Cheat");
+			typeof(Cheat).GetField("_allowGui", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(cheat, true);	// a development build's setting
+			GameObject cheatGui = Make("CheatGui", entry);
+			Add<TordeRel.CheatGui.CheatGui>(cheatGui).enabled = false;	// shown while enabled
+			Add<LongPressRecognizer>(cheatGui);
+			Add<BridgeConstructorOnLongPressOrGestureToggler>(cheatGui).cheatGui = cheatGui.GetComponent<TordeRel.CheatGui.CheatGui>();
+			Add<Screenshooter>(entry, "Screenshooter");
 			DefaultScreenshots screenshots = Add<DefaultScreenshots>(entry, "DefaultScreenshots");
 			screenshots.slotPlaceholderScreenshot = new Texture2D(64, 64);
 			screenshots.region0DefaultScreenshots = Textures(8);
@@ -113,6 +121,14 @@ namespace BridgeConstructorStart
 			GameObject push = Make("[Pushwoosh]", entry);
 			Add<DebugPushwooshImplementation>(push);
 			Add<BridgeConstructorPushwoosh>(push);
+
+			// the log upload tool (LogHook, the current and previous log files): Ctrl+L on the start menu opens it,
+			// it uploads to the log server, here the stand-in on this machine
+			global::UnitySendLog.UnitySendLog sendLog = Add<global::UnitySendLog.UnitySendLog>(entry, "UnitySendLog");
+			sendLog.ApplicationName = "BridgeConstructor";
+			sendLog.ShowGuiInSceneWithName = "StartMenu";
+			sendLog._serverIp = "127.0.0.1";
+			sendLog._port = LogServerStandIn.Start(0).ToString();
 		}
 
 		static Texture2D[] Textures(int count)

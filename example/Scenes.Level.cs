@@ -51,6 +51,11 @@ namespace BridgeConstructorStart
 				foreach (float y in new[] { 0f, -2f })
 					Joint(anchors, side * half, y).Grounded = true;
 			}
+			if (LevelInfo(region, level)[3].Length > 0)
+			{
+				BridgeJoint foundation = Joint(anchors, 0, -6);	// a concrete pillar rises from it, on the water line
+				foundation.Grounded = foundation.ConcreteBase = true;
+			}
 			Add<MeshRenderer>(Root("Vehicle Start Position")).transform.position = new Vector3(half + 6, 0.5f, 0);
 			GameObject goal = Root("Vehicle Goal");
 			goal.transform.position = new Vector3(-half - 6, 0.5f, 0);
@@ -67,12 +72,16 @@ namespace BridgeConstructorStart
 			GameObject prefabs = Prefabs();
 			GameObject controller = Root("GameController");
 			controller.transform.position = new Vector3(1000, 0, 0);	// BridgeController puts the GUI 1000 to the left: at the origin
-			Add<GameInputController>(controller).autoTrackBuildConstraints = new GameInputController.AutoTrackBuildConstraints();
+			GameInputController input = Add<GameInputController>(controller);
+			input.autoTrackBuildConstraints = new GameInputController.AutoTrackBuildConstraints();
+			input.MouseBorderScrollingAcceleration = input.MaxScrollingSpeed = 10;	// grid units a second: at 1 a frame's scroll stays under the game's least scroll step
 			BridgeController bridge = Add<BridgeController>(controller);
 			bridge.BridgeJointPrefab = Joint(prefabs, 0, 0).gameObject;
 			foreach (FieldInfo field in typeof(BridgeController).GetFields())
 			{
-				if (field.Name.StartsWith("BridgeLinkPrefab_"))
+				if (field.Name.StartsWith("BridgeLinkPrefab_Concrete_") && !field.Name.EndsWith("Dummy"))
+					field.SetValue(bridge, ConcretePart(prefabs, field.Name.Substring("BridgeLinkPrefab_".Length)));
+				else if (field.Name.StartsWith("BridgeLinkPrefab_"))
 					field.SetValue(bridge, Link(prefabs, field.Name.Substring("BridgeLinkPrefab_".Length)));
 				else if (field.FieldType == typeof(BridgeLinkMaterialSet))
 					field.SetValue(bridge, new BridgeLinkMaterialSet { MaterialColor = new Material(Shader.Find("Diffuse")), VertexColor = new Material(Shader.Find("Diffuse")) });
@@ -105,11 +114,25 @@ namespace BridgeConstructorStart
 		static GameObject Link(GameObject parent, string name)
 		{
 			GameObject go = Make("BridgeLink_" + name, parent);
-			Add<MeshFilter>(go).sharedMesh = new Mesh { vertices = new[] { new Vector3(0, -0.1f, 0), new Vector3(1, -0.1f, 0), new Vector3(1, 0.1f, 0), new Vector3(0, 0.1f, 0) } };
+			Add<MeshFilter>(go).sharedMesh = new Mesh { vertices = new[] { new Vector3(0, -0.1f, 0), new Vector3(-1, -0.1f, 0), new Vector3(-1, 0.1f, 0), new Vector3(0, 0.1f, 0) } };
 			Add<MeshRenderer>(go).material = new Material(Shader.Find("Diffuse"));
-			Add<BoxCollider>(go).size = new Vector3(1, 0.2f, 0.5f);
+			BoxCollider collider = Add<BoxCollider>(go);	// around the mesh, which runs from the first joint (x 0) to the second (x -1: world x is the plane's -x)
+			collider.size = new Vector3(1, 0.2f, 0.5f);
+			collider.center = new Vector3(-0.5f, 0, 0);
 			BridgeLink link = Add<BridgeLink>(go);
 			link.Material_Highlighted = new Material(Shader.Find("Diffuse"));
+			return go;
+		}
+
+		/// <summary>A part of a concrete pillar (lower, tunnel, upper): geometry and collider only, which the concrete link places.</summary>
+		static GameObject ConcretePart(GameObject parent, string name)
+		{
+			GameObject go = Make(name, parent);
+			Add<MeshFilter>(go).sharedMesh = new Mesh { vertices = new[] { new Vector3(0, -0.5f, 0), new Vector3(-1, -0.5f, 0), new Vector3(-1, 0.5f, 0), new Vector3(0, 0.5f, 0) } };
+			Add<MeshRenderer>(go).material = new Material(Shader.Find("Diffuse"));
+			BoxCollider collider = Add<BoxCollider>(go);
+			collider.size = new Vector3(1, 1, 0.5f);
+			collider.center = new Vector3(-0.5f, 0, 0);
 			return go;
 		}
 
@@ -258,9 +281,13 @@ namespace BridgeConstructorStart
 			GameObject fixedPart = Make("Fixed", build);
 			MapButtonHandler map = Add<MapButtonHandler>(fixedPart);
 			ingame.zoomButtons = new[] { Button("ZoomInButton", fixedPart, 440, 250, 48, 48), Button("ZoomOutButton", fixedPart, 440, 190, 48, 48) };
-			ingame.unlockFreeBuildModeButton = Button("InAppStoreMenuButton", fixedPart, 440, 120, 64, 64);
+			ingame.unlockFreeBuildModeButton = Button("InAppStoreMenuButton", fixedPart, 440, 330, 64, 64);
 			GameObject store = GuiPrefab("InAppStoreMenu", prefabs, 0, 0);
 			Add<InAppStoreButtonHandler>(store);
+			Sprite("Background", store);
+			Label("Offer", store, 0, 80, "LC_Store_FreeBuildMode");
+			Button("UnlockFreeBuildModeButton", store, 0, 0, text: "LC_Store_Unlock");
+			Button("CloseButton", store, 0, -80, text: "LC_Store_Close");
 			map.inAppStoreMenu = store.transform;
 			Label("LevelNameLabel", fixedPart, 0, 350, string.Empty);
 			Add<MoneyLabel>(Label("MoneyLabel", fixedPart, -200, 350, string.Empty).gameObject);

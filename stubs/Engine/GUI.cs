@@ -1,4 +1,4 @@
-// Stand-in for Unity's immediate-mode GUI, GUIStyle, Event, EventType, TextAnchor and Gizmos (engine not available here): nothing is drawn or pressed; the texts drawn in a frame are kept for the host.
+// Stand-in for Unity's immediate-mode GUI, GUIStyle, Event, EventType, TextAnchor and Gizmos (engine not available here): nothing is drawn; a button is pressed by a mouse click on it; the texts drawn in a frame are kept for the host.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -46,7 +46,16 @@ namespace UnityEngine
 		public static void Label(Rect position, string text) { _Draw(text); }
 		public static void Label(Rect position, string text, GUIStyle style) { _Draw(text); }
 		public static void Box(Rect position, string text) { _Draw(text); }
-		public static bool Button(Rect position, string text) { _Draw(text); return false; }
+		// pressed when the left mouse button is released over it (its rect through GUI.matrix, GUI y from the top)
+		public static bool Button(Rect position, string text)
+		{
+			_Draw(text);
+			if (!enabled || !Input.GetMouseButtonUp(0)) return false;
+			Vector3 min = matrix.MultiplyPoint3x4(new Vector3(position.xMin, position.yMin, 0));
+			Vector3 max = matrix.MultiplyPoint3x4(new Vector3(position.xMax, position.yMax, 0));
+			Vector3 mouse = Input.mousePosition;
+			return new Rect(min.x, min.y, max.x - min.x, max.y - min.y).Contains(new Vector2(mouse.x, Screen.height - mouse.y));
+		}
 		public static string TextField(Rect position, string text) { _Draw(text); return text; }
 
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The region map: a level button ("Level{n}Button") chooses an open level and shows its info from the
-/// level info table; Play loads it, Load opens the saved bridges of it, Back returns to the overview.
+/// level info table; Play loads it (with its autosave, the bridge left in it), Load opens the saved bridges
+/// of it, Back returns to the overview.
 /// Back from a level of this region, that level is chosen (the next one after it was accomplished),
 /// else the last open level.
 /// A level is open when it is the region's first, when the one before it is accomplished, or when the
@@ -116,7 +117,15 @@ public class RegionMapButtonHandler : ButtonHandler
 		switch (button.name)
 		{
 		case "PlayButton":
-			SingletonMonoBehaviour<LevelLoader>.Instance.LoadLevel(_region, level);
+			if (SingletonMonoBehaviour<SavegameController>.Instance.HasAutosave(_region, level))
+			{
+				// the bridge left in the level comes back with it
+				SingletonMonoBehaviour<SavegameController>.Instance.LoadAutosaveWithScene(_region, level);
+			}
+			else
+			{
+				SingletonMonoBehaviour<LevelLoader>.Instance.LoadLevel(_region, level);
+			}
 			break;
 		case "LoadButton":
 			transform.parent.GetComponent<RegionGUI>().SetLoadState();
