@@ -192,14 +192,7 @@ namespace BridgeConstructorStart
 		static GameObject IngameGui(GameObject prefabs)
 		{
 			GameObject root = GuiPrefab("IngameGUI", prefabs, 0, 0);
-			Camera camera = Add<Camera>(root, "Camera", 0, 0, -100);
-			camera.gameObject.tag = "GUICamera";
-			camera.orthographic = true;
-			camera.orthographicSize = Screen.height / 2f;
-			camera.nearClipPlane = 1;
-			camera.farClipPlane = 200;
-			camera.depth = 10;
-			camera.cullingMask = 1 << root.layer;
+			Camera camera = GuiCamera(root);
 			Add<OldFingerGestures.DragGestureRecognizer>(root);
 			Add<OldFingerGestures.FingerMotionDetector>(root);
 			Ingame ingame = Add<Ingame>(root);

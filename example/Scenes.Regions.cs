@@ -50,6 +50,9 @@ namespace BridgeConstructorStart
 			}
 			Add<TotalBadgeCount>(Label("TotalBadgeCount", overview, 0, -260, string.Empty).gameObject);
 			handler.overviewTutorial = Label("OverviewTutorial", overview, 0, 260, "LC_Overview_Tutorial").transform;
+			GameObject prefabs = Prefabs();
+			handler.messageBoxPrefab = MessageBoxPrefab(prefabs, "MessageBox", string.Empty, true);
+			handler.finishedMessageBoxPrefab = MessageBoxPrefab(prefabs, "FinishedMessageBox", string.Empty, true);
 			Button("BackButton", overview, -400, -320, text: "LC_Back");
 		}
 

@@ -122,21 +122,27 @@ namespace BridgeConstructorStart
 			return Add<T>(Make(name, parent, x, y, z));
 		}
 
-		/// <summary>A GUI root on the GUI layer with its orthographic "Camera" child (one world unit a pixel, centred), which buttons below find.</summary>
+		/// <summary>A GUI root on the GUI layer with its camera.</summary>
 		static GameObject Gui(string name)
 		{
 			GameObject gui = Root(name);
 			gui.layer = LayerMask.NameToLayer("GUI");
-			GameObject cameraObject = Make("Camera", gui, 0, 0, -100);
-			cameraObject.tag = "GUICamera";
-			Camera camera = Add<Camera>(cameraObject);
+			GuiCamera(gui);
+			return gui;
+		}
+
+		/// <summary>The orthographic "Camera" child of a GUI root (one world unit a pixel, centred), which buttons below find.</summary>
+		static Camera GuiCamera(GameObject gui)
+		{
+			Camera camera = Add<Camera>(gui, "Camera", 0, 0, -100);
+			camera.gameObject.tag = "GUICamera";
 			camera.orthographic = true;
 			camera.orthographicSize = Screen.height / 2f;
 			camera.nearClipPlane = 1;
 			camera.farClipPlane = 200;
 			camera.depth = 10;
 			camera.cullingMask = 1 << gui.layer;
-			return gui;
+			return camera;
 		}
 
 		/// <summary>A text label; an identifier text (LC_...) is localized by its LocalizedLabel.</summary>

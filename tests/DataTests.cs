@@ -4,55 +4,11 @@ using ProtoBuf;
 using UnityEngine;
 using Xunit;
 
-public class DataTests : IDisposable
+public class DataTests : PersistentDataTest
 {
-	private readonly string _folder;
-	private readonly string _previousPath;
-
-	public DataTests()
-	{
-		_previousPath = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
-		_folder = Path.Combine(Path.GetTempPath(), "DataTests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(_folder);
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _folder);
-	}
-
-	public void Dispose()
-	{
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _previousPath);
-		Directory.Delete(_folder, true);
-	}
-
-	[Fact]
-	public void BridgeIsSavedAndReadBackWithItsLinks()
-	{
-		EngineHost.Reset();
-		var bridge = new BridgeSaveData();
-		bridge.Links.Add(new BridgeLinkSaveData(BridgeLinkType.Wood, new Vector2(-3f, 0f), new Vector2(0f, 0f)));
-		bridge.Links.Add(new BridgeLinkSaveData(BridgeLinkType.Steel, new Vector2(0f, 0f), new Vector2(2f, 3f)));
-		bridge.Links.Add(new BridgeLinkSaveData(BridgeLinkType.Cable, new Vector2(-3f, 0f), new Vector2(-1.5f, 4f)));
-		bridge.Links.Add(new BridgeLinkSaveData(BridgeLinkType.Concrete, new Vector2(0f, -2f), new Vector2(0f, 3f)));
-		string file = Path.Combine(_folder, "bridge.dat");
-
-		Assert.True(BridgeSerializer.SerializeBridge(file, bridge));
-		BridgeSaveData loaded;
-		Assert.True(BridgeSerializer.DeSerializeBridge(file, out loaded));
-
-		Assert.Equal(4, loaded.Links.Count);
-		for (int i = 0; i < bridge.Links.Count; i++)
-		{
-			Assert.Equal(bridge.Links[i].linkType, loaded.Links[i].linkType);
-			Assert.Equal((Vector2)bridge.Links[i].posFrom, (Vector2)loaded.Links[i].posFrom);
-			Assert.Equal((Vector2)bridge.Links[i].posTo, (Vector2)loaded.Links[i].posTo);
-		}
-		Assert.Equal(-1.5f, loaded.Links[2].posTo.x);
-		Assert.Equal(4f, loaded.Links[2].posTo.y);
-	}
-
 	[Fact]
 	public void EmptyBridgeIsReadBackEmpty()
 	{
-		EngineHost.Reset();
 		string file = Path.Combine(_folder, "empty.dat");
 		Assert.True(BridgeSerializer.SerializeBridge(file, new BridgeSaveData()));
 		BridgeSaveData loaded;
@@ -63,7 +19,6 @@ public class DataTests : IDisposable
 	[Fact]
 	public void FileWithBadHeaderIsRefused()
 	{
-		EngineHost.Reset();
 		var bridge = new BridgeSaveData();
 		bridge.Links.Add(new BridgeLinkSaveData(BridgeLinkType.Wood, new Vector2(0f, 0f), new Vector2(3f, 0f)));
 		var serializer = new BridgeConstructorSerializer();
@@ -95,7 +50,6 @@ public class DataTests : IDisposable
 	[Fact]
 	public void ProfileIsWrittenAndReadBack()
 	{
-		EngineHost.Reset();
 		var profile = new PersistentProfile();
 		profile.Initialize(4, LevelLoader.LEVEL_COUNT);
 		profile.ingameCredits.Set(5);

@@ -10,46 +10,8 @@ using Xunit;
 // Level jobs 4-6, 20 and 21 run from the start as a player runs them (typed commands), then the rules they rest on:
 // what the build refuses and when a link breaks. The engine stand-in simulates no contacts or joints: vehicles sent
 // off fall through the ground and never load the bridge, so the break rule is shown by stretching a link as a load would.
-public class LevelBuildTests : IDisposable
+public class LevelBuildTests : PlayerTest
 {
-	private readonly string _folder;
-	private readonly string _previousPath;
-	private readonly string _previousDirectory;
-	private readonly List<string> _log = new List<string>();
-	private readonly List<string> _problems = new List<string>();
-	private readonly StringWriter _output = new StringWriter();
-
-	public LevelBuildTests()
-	{
-		_previousPath = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
-		_previousDirectory = Directory.GetCurrentDirectory();
-		_folder = Path.Combine(Path.GetTempPath(), "LevelBuildTests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(_folder);
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _folder);
-		Application.logMessageReceived += _OnLog;
-	}
-
-	public void Dispose()
-	{
-		Application.logMessageReceived -= _OnLog;
-		EngineHost.Reset();
-		Directory.SetCurrentDirectory(_previousDirectory);
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _previousPath);
-		Directory.Delete(_folder, true);
-	}
-
-	private void _OnLog(string message, string stackTrace, LogType type)
-	{
-		_log.Add(message);
-		if (type == LogType.Exception || type == LogType.Error || type == LogType.Assert)
-			_problems.Add(message + "\n" + stackTrace);
-	}
-
-	private void _AssertNoProblems()
-	{
-		Assert.True(_problems.Count == 0, string.Join("\n", _problems));
-	}
-
 	// ------------------------------------------------------------ the start and the player's commands
 
 	/// <summary>Starts the program and plays a level of a region; Region0Level0's first tutorial message is closed.</summary>
@@ -63,19 +25,6 @@ public class LevelBuildTests : IDisposable
 		Assert.Equal("Region" + region + "Level" + level, Application.loadedLevelName);
 		if (region == 0 && level == 0)
 			_Type("press OKButton", "wait 30");
-	}
-
-	private void _Type(params string[] commands)
-	{
-		foreach (string command in commands)
-			Assert.True(Player.Execute(command));
-	}
-
-	private string _Show()
-	{
-		int from = _output.GetStringBuilder().Length;
-		Player.Execute("show");
-		return _output.ToString().Substring(from);
 	}
 
 	private static Vector3 _Screen(float planeX, float planeY)
@@ -349,5 +298,21 @@ public class LevelBuildTests : IDisposable
 		Assert.Equal(4, bridge.GetTotalLinkCount());
 		Assert.False(bridge.GetLinkAtPos(new Vector2(-4, 0), new Vector2(0, 0)).IsBroken());
 		_AssertNoProblems();
+	}
+
+	[Fact]
+	public void LimitVelocityHoldsABodyToTheBridgesMaximum()
+	{
+		_StartLevel(1, 2, true);
+		BridgeController bridge = BridgeController.Instance;
+		Rigidbody body = new GameObject("Body").AddComponent<Rigidbody>();
+		body.velocity = new Vector3(300, 400, 0);
+		body.angularVelocity = new Vector3(0, 0, 50);
+
+		BridgeController.LimitVelocity(body);
+
+		Assert.Equal(bridge.MaxPhysicsVelocity * bridge.WorldScaleFactor, body.velocity.magnitude, 3);
+		Assert.Equal(0.6f, body.velocity.normalized.x, 3);
+		Assert.Equal(bridge.MaxPhysicsVelocityAngular, body.angularVelocity.magnitude, 3);
 	}
 }

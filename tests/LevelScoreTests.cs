@@ -10,42 +10,8 @@ using Xunit;
 // The engine stand-in simulates no contacts or joints, so vehicles never drive across a bridge on their own: where a job
 // needs them at the goal, the test puts them into the goal's trigger, as the physics would, and the game goes on from
 // its VehicleGoalTrigger.
-public class LevelScoreTests : IDisposable
+public class LevelScoreTests : PlayerTest
 {
-	private readonly string _folder;
-	private readonly string _previousPath;
-	private readonly string _previousDirectory;
-	private readonly List<string> _log = new List<string>();
-	private readonly List<string> _problems = new List<string>();
-	private readonly StringWriter _output = new StringWriter();
-
-	public LevelScoreTests()
-	{
-		_previousPath = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
-		_previousDirectory = Directory.GetCurrentDirectory();
-		_folder = Path.Combine(Path.GetTempPath(), "LevelScoreTests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(_folder);
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _folder);
-		EngineHost.Reset();
-		Application.logMessageReceived += _OnLog;
-	}
-
-	public void Dispose()
-	{
-		Application.logMessageReceived -= _OnLog;
-		EngineHost.Reset();
-		Directory.SetCurrentDirectory(_previousDirectory);
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _previousPath);
-		Directory.Delete(_folder, true);
-	}
-
-	private void _OnLog(string message, string stackTrace, LogType type)
-	{
-		_log.Add(message);
-		if (type == LogType.Exception || type == LogType.Error || type == LogType.Assert)
-			_problems.Add(message + "\n" + stackTrace);
-	}
-
 	// ------------------------------------------------------------ the start and the player's commands
 
 	/// <summary>Starts the program (entry scene to the start menu), then types the commands.</summary>
@@ -54,19 +20,6 @@ public class LevelScoreTests : IDisposable
 		EngineHost.Reset();
 		Player.Run(new StringReader(string.Empty), _output);
 		_Type(commands);
-	}
-
-	private void _Type(params string[] commands)
-	{
-		foreach (string command in commands)
-			Player.Execute(command);
-	}
-
-	private string _Show()
-	{
-		int from = _output.GetStringBuilder().Length;
-		Player.Execute("show");
-		return _output.ToString().Substring(from);
 	}
 
 	private static string[] _ToLevel(int level)
@@ -120,11 +73,6 @@ public class LevelScoreTests : IDisposable
 		PersistentProfile profile;
 		Assert.True(PlayerProfile.Deserialize(out profile));
 		return profile;
-	}
-
-	private void _AssertNoProblems()
-	{
-		Assert.True(_problems.Count == 0, string.Join("\n", _problems));
 	}
 
 	// ------------------------------------------------------------ job 7: level accomplished and score
@@ -237,7 +185,8 @@ public class LevelScoreTests : IDisposable
 		Assert.True(File.Exists(Path.Combine(_folder, PlayerProfile.PERSISTENT_PROFILE_PATH)));
 		Assert.Equal(2, PlayerProfile.Instance.ingameCredits);	// a new player's free credits
 		Assert.Contains("OverviewTutorial \"Choose a region", _Show());
-		_Type("press Region0Button", "quit");
+		_Type("press Region0Button");
+		Player.Execute("quit");
 		Assert.True(_ReadProfile().hasPassedOverviewTutorial);
 
 		_Start("press PlayButton");
@@ -349,6 +298,7 @@ public class LevelScoreTests : IDisposable
 		_Type("press CloseButton");
 		string shown = _Show();
 		Assert.DoesNotContain("InAppStoreMenu", shown.Replace("InAppStoreMenuButton", string.Empty));
+		Assert.True(Ingame.Instance.enabled && GameObject.Find("InAppStoreMenuButton").collider.enabled);	// the level's GUI given back
 		Assert.Contains("SteelButton [button, disabled]", shown);	// this level builds with wood
 		Assert.DoesNotContain("BarMoneyUnlocked", shown);
 

@@ -133,6 +133,24 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
+	public void OverviewShowsANewRankOnceUntilItsOKButton()
+	{
+		Play("press PlayButton;press Region0Button");
+		for (int l = 0; l < 4; l++)
+		{
+			foreach (BadgeManager.Badge badge in Enum.GetValues(typeof(BadgeManager.Badge)))
+				BadgeManager.Instance.SaveBadge(badge, BadgeManager.GetBadgeId("Region0Level" + l, badge));
+		}
+		string shown = Then("press BackButton", "press Region0Button", "show");
+		Assert.Contains("Text \"You have collected 20 badges and reached\\nthe rank Engineer.", shown);
+		Assert.Equal("Overview", Application.loadedLevelName);	// the box holds the region buttons
+
+		Assert.DoesNotContain("NewRankAccomplished", Then("press OKButton", "show"));
+		Then("press Region0Button", "press BackButton");
+		Assert.DoesNotContain("NewRankAccomplished", Then("show"));
+	}
+
+	[Fact]
 	public void LockedLevelsAndRegionsOpenAsTheProfileAccomplishesThem()
 	{
 		Play("press PlayButton;press Region0Button");

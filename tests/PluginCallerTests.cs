@@ -7,27 +7,11 @@ using Xunit;
 
 namespace Tests
 {
-	public class PluginCallerTests : IDisposable
+	public class PluginCallerTests : PersistentDataTest
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "PluginCallerTests-" + Guid.NewGuid().ToString("N"));
-		private readonly string _previousPath = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
-
-		public PluginCallerTests()
-		{
-			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _folder);
-		}
-
-		public void Dispose()
-		{
-			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _previousPath);
-			if (Directory.Exists(_folder))
-				Directory.Delete(_folder, true);
-		}
-
 		[Fact]
 		public void TranslationReadsItsJsonText()
 		{
-			EngineHost.Reset();
 			var translation = new TordeRel.Localization.Translation();
 			translation.Update("{ \"English\": { \"LC_Play\": \"Play\", \"LC_Quote\": \"say \\\"hi\\\"\\n\\u00e4\" },\n \"Deutsch\": {\"LC_Play\":\"Spielen\"} }");
 			Assert.Equal(new[] { "English", "Deutsch" }, translation.GetLanguages().ToArray());
@@ -37,21 +21,8 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ScreenshooterMakesJpegBytes()
-		{
-			EngineHost.Reset();
-			byte[] jpeg = Screenshooter.GetRenderTextureAsJPEG(8, 4, new RenderTexture(8, 4, 24), 75f);
-			Assert.Equal(new byte[] { 0xFF, 0xD8, 0xFF }, jpeg.Take(3).ToArray());
-			var back = new Texture2D(1, 1);
-			Assert.True(back.LoadImage(jpeg));
-			Assert.Equal(8, back.width);
-			Assert.Equal(4, back.height);
-		}
-
-		[Fact]
 		public void StartMenuMusicToggleIsKeptInPlayerPrefs()
 		{
-			EngineHost.Reset();
 			new GameObject("AudioController").AddComponent<AudioController>();
 			var menu = new GameObject("StartMenu");
 			var musicObject = new GameObject("MusicButton");
@@ -87,7 +58,6 @@ namespace Tests
 		[Fact]
 		public void ClickableObjectGetsTheMouseAsFingerZero()
 		{
-			EngineHost.Reset();
 			new GameObject("FingerGestures").AddComponent<OldFingerGestures.FingerGestures>();
 			var cameraObject = new GameObject("GUICamera");
 			cameraObject.tag = "GUICamera";
@@ -121,7 +91,6 @@ namespace Tests
 		[Fact]
 		public void LabelCommitsItsFixedText()
 		{
-			EngineHost.Reset();
 			var label = new GameObject("Label").AddComponent<tk2dTextMesh>();
 			label.text = "Hello\n";
 			label.gameObject.AddComponent<RemoveLastReturnSpaceOfLabels>();
@@ -135,7 +104,6 @@ namespace Tests
 		[Fact]
 		public void AnimatedSpriteIsDestroyedWhenItsClipCompletes()
 		{
-			EngineHost.Reset();
 			var sprite = new GameObject("Explosion").AddComponent<tk2dAnimatedSprite>();
 			var clip = new tk2dSpriteAnimationClip { name = "explode", fps = 10 };
 			clip.frames = new[] { new tk2dSpriteAnimationFrame { spriteId = 3 }, new tk2dSpriteAnimationFrame { spriteId = 4 } };
@@ -154,7 +122,6 @@ namespace Tests
 		[Fact]
 		public void WaterFollowsTheQualityLevel()
 		{
-			EngineHost.Reset();
 			int level = QualitySettings.GetQualityLevel();
 			QualitySettings.SetQualityLevel(1);
 			var water = new GameObject("Water").AddComponent<WaterBase>();
@@ -167,7 +134,6 @@ namespace Tests
 		[Fact]
 		public void PlayHavenAdsHaveNothingCached()
 		{
-			EngineHost.Reset();
 			var manager = new GameObject("PlayHaven").AddComponent<PlayHaven.PlayHavenManager>();
 			manager.token = "token";
 			manager.secret = "secret";

@@ -1,7 +1,7 @@
 // Stand-in for Unity's UnityEngine.Camera (engine not available here): perspective and orthographic projection; Render only clears the target texture.
 namespace UnityEngine
 {
-	public enum RenderingPath { UsePlayerSettings = -1, VertexLit = 0, Forward = 1, DeferredLighting = 2 }
+	public enum RenderingPath { Forward = 1 }
 
 	public class Camera : Behaviour
 	{

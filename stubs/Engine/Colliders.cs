@@ -58,7 +58,6 @@ namespace UnityEngine
 					if (i == 0 && radius <= 0f) return false;
 					Vector3 n = off.magnitude > 0f ? off / off.magnitude : -ray.direction;
 					hit.point = i == 0 ? p : q + n * _Radius;
-					hit.normal = n;
 					hit.distance = t;
 					hit.collider = this;
 					return true;
@@ -112,7 +111,7 @@ namespace UnityEngine
 		{
 			if (radius > 0f) return base._Cast(ray, radius, maxDistance, out hit);
 			hit = new RaycastHit();
-			Vector3 c = _Center, n = Vector3.zero;
+			Vector3 c = _Center;
 			float tMin = float.NegativeInfinity, tMax = float.PositiveInfinity;
 			for (int i = 0; i < 3; i++)
 			{
@@ -126,15 +125,13 @@ namespace UnityEngine
 					continue;
 				}
 				float t1 = (-e - o) / d, t2 = (e - o) / d;
-				Vector3 n1 = -u;
-				if (t1 > t2) { float tmp = t1; t1 = t2; t2 = tmp; n1 = u; }
-				if (t1 > tMin) { tMin = t1; n = n1; }
+				if (t1 > t2) { float tmp = t1; t1 = t2; t2 = tmp; }
+				if (t1 > tMin) tMin = t1;
 				if (t2 < tMax) tMax = t2;
 				if (tMin > tMax) return false;
 			}
 			if (tMin < 0f || tMin > maxDistance) return false;
 			hit.point = ray.GetPoint(tMin);
-			hit.normal = n;
 			hit.distance = tMin;
 			hit.collider = this;
 			return true;

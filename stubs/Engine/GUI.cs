@@ -3,9 +3,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { MiddleCenter = 4, LowerLeft = 6, LowerRight = 8 }
 
-	public enum EventType { Repaint = 7, Layout = 8 }
+	public enum EventType { Repaint = 7 }
 
 	// OnGUI runs once a frame here, as the repaint pass
 	public class Event

@@ -1,7 +1,7 @@
 // Stand-in for Unity's UnityEngine.SystemInfo and DeviceType (engine not available here): answers for this machine, a desktop.
 namespace UnityEngine
 {
-	public enum DeviceType { Unknown, Handheld, Console, Desktop }
+	public enum DeviceType { Unknown }
 
 	public static class SystemInfo
 	{

@@ -3,7 +3,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { RGB24 = 3, ARGB32 = 5 }
 
 	public class Texture : Object
 	{
@@ -73,23 +73,31 @@ namespace UnityEngine
 
 		public byte[] EncodeToPNG()
 		{
-			byte[] data = new byte[_width * _height * 4];
+			using (MemoryStream stream = new MemoryStream())
+			{
+				new StbImageWriteSharp.ImageWriter().WritePng(_Bytes(4), _width, _height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, stream);
+				return stream.ToArray();
+			}
+		}
+
+		// the pixels top row first, as image files keep them: RGB (3 bytes each) or RGBA (4)
+		internal byte[] _Bytes(int channels)
+		{
+			byte[] data = new byte[_width * _height * channels];
 			for (int y = 0; y < _height; y++)
 				for (int x = 0; x < _width; x++)
 				{
 					Color c = _pixels[(_height - 1 - y) * _width + x];
-					int o = (y * _width + x) * 4;
-					data[o] = (byte)Mathf.RoundToInt(Mathf.Clamp01(c.r) * 255f);
-					data[o + 1] = (byte)Mathf.RoundToInt(Mathf.Clamp01(c.g) * 255f);
-					data[o + 2] = (byte)Mathf.RoundToInt(Mathf.Clamp01(c.b) * 255f);
-					data[o + 3] = (byte)Mathf.RoundToInt(Mathf.Clamp01(c.a) * 255f);
+					int o = (y * _width + x) * channels;
+					data[o] = _Byte(c.r);
+					data[o + 1] = _Byte(c.g);
+					data[o + 2] = _Byte(c.b);
+					if (channels == 4) data[o + 3] = _Byte(c.a);
 				}
-			using (MemoryStream stream = new MemoryStream())
-			{
-				new StbImageWriteSharp.ImageWriter().WritePng(data, _width, _height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, stream);
-				return stream.ToArray();
-			}
+			return data;
 		}
+
+		static byte _Byte(float f) { return (byte)Mathf.RoundToInt(Mathf.Clamp01(f) * 255f); }
 
 		// PNG or JPEG bytes: the texture takes the image's size
 		public bool LoadImage(byte[] data)

@@ -26,7 +26,6 @@ namespace UnityEngine
 		internal enum Wait { NextFrame, Seconds, FixedUpdate, EndOfFrame, Other, Done }
 		internal MonoBehaviour _owner;
 		internal IEnumerator _routine;
-		internal string _methodName;
 		internal Wait _wait;
 		internal int _since;          // frame (or fixed step) in which the wait began
 		internal double _until;       // game time when WaitForSeconds ends

@@ -14,7 +14,6 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
 		static readonly List<MonoBehaviour> _startQueue = new List<MonoBehaviour>();
 		static readonly List<Coroutine> _coroutines = new List<Coroutine>();
-		static readonly List<Invocation> _invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, double>> _destroyQueue = new List<KeyValuePair<Object, double>>();
 		static readonly Dictionary<string, Action> _scenes = new Dictionary<string, Action>();
 		static readonly List<string> _sceneOrder = new List<string>();
@@ -23,8 +22,6 @@ namespace UnityEngine
 		static string _pendingLoad;
 		static bool _inFrame, _quitPending, _quitRequested, _sceneLoadedBefore;
 		static int _building, _fixedSteps;
-
-		class Invocation { public MonoBehaviour owner; public string method; public double time; public float rate; public int frame; }
 
 		static partial void OnReset();
 		static partial void OnFixedStep(float dt);
@@ -52,7 +49,7 @@ namespace UnityEngine
 			for (int pass = 0; pass < 4; pass++)
 				foreach (GameObject go in GameObjects.ToArray())
 					if (go && go.transform._parent == null) DestroyNow(go);
-			GameObjects.Clear(); _behaviours.Clear(); _startQueue.Clear(); _coroutines.Clear(); _invokes.Clear(); _destroyQueue.Clear();
+			GameObjects.Clear(); _behaviours.Clear(); _startQueue.Clear(); _coroutines.Clear(); _destroyQueue.Clear();
 			_scenes.Clear(); _sceneOrder.Clear(); _loadOperations.Clear();
 			_pendingLoad = null; _quitPending = _quitRequested = _sceneLoadedBefore = false; _building = _fixedSteps = 0;
 			Time.ResetClock();
@@ -140,7 +137,6 @@ namespace UnityEngine
 			Time._inFixedStep = false;
 
 			ForLive("Update");
-			RunInvokes();
 			foreach (Coroutine c in _coroutines.ToArray())
 			{
 				if (c._since >= Time.frameCount) continue;
@@ -201,8 +197,7 @@ namespace UnityEngine
 			}
 			if (type == typeof(Transform)) return null;
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-					if (t != null && go.GetComponent(t) == null) AddComponent(go, t);
+				if (go.GetComponent(req.m_Type0) == null) AddComponent(go, req.m_Type0);
 			Component c = (Component)Cloner.CreateInstance(type);
 			c._gameObject = go;
 			go._components.Add(c);
@@ -314,7 +309,6 @@ namespace UnityEngine
 			_behaviours.Remove(mb);
 			_startQueue.Remove(mb);
 			StopCoroutines(mb, x => true);
-			_invokes.RemoveAll(i => i.owner == (object)mb);
 		}
 
 		// ---- messages by reflection (private methods too) ----
@@ -356,7 +350,7 @@ namespace UnityEngine
 			MethodInfo m = FindMethod(mb.GetType(), message);
 			if (m == null) return false;
 			object r = Call(mb, m, arg);
-			if (r is IEnumerator e && mb && mb._gameObject.activeInHierarchy) StartCoroutine(mb, e, null);
+			if (r is IEnumerator e && mb && mb._gameObject.activeInHierarchy) StartCoroutine(mb, e);
 			return true;
 		}
 
@@ -371,7 +365,7 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!owner || !owner._gameObject.activeInHierarchy)
@@ -379,7 +373,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { _owner = owner, _routine = routine, _methodName = methodName };
+			Coroutine c = new Coroutine { _owner = owner, _routine = routine };
 			_coroutines.Add(c);
 			Advance(c);
 			return c;
@@ -431,35 +425,6 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in _coroutines.ToArray())
 				if (c._owner == (object)owner && match(c)) { c._wait = Coroutine.Wait.Done; _coroutines.Remove(c); }
-		}
-
-		// ---- Invoke ----
-
-		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate)
-		{
-			_invokes.Add(new Invocation { owner = owner, method = method, time = Time._time + time, rate = rate, frame = Time.frameCount });
-		}
-
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			_invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return _invokes.Exists(i => i.owner == (object)owner && (method == null || i.method == method));
-		}
-
-		static void RunInvokes()
-		{
-			foreach (Invocation i in _invokes.ToArray())
-			{
-				if (i.frame >= Time.frameCount || Time._time < i.time || !_invokes.Contains(i)) continue;
-				if (i.rate > 0f) i.time += i.rate; else _invokes.Remove(i);
-				MethodInfo m = FindMethod(i.owner.GetType(), i.method);
-				if (m == null || m.GetParameters().Length != 0) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
-				else Call(i.owner, m, null);
-			}
 		}
 	}
 }

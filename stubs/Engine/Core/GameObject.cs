@@ -15,7 +15,6 @@ namespace UnityEngine
 		string _tag = "Untagged";
 		int _layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -104,25 +103,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			if (!Broadcast(methodName, parameter) && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		bool Broadcast(string methodName, object parameter)
-		{
-			bool found = EngineHost.SendMessageTo(this, methodName, parameter);
-			foreach (Transform child in _transform.Children()) found |= child._gameObject.Broadcast(methodName, parameter);
-			return found;
-		}
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool found = false;
-			for (Transform t = _transform; t != null; t = t._parent) found |= EngineHost.SendMessageTo(t._gameObject, methodName, value);
-			if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
 
 		// Active objects only, by name or by path "a/b" (a leading "/" names a root).
 		public static GameObject Find(string name)

@@ -38,14 +38,6 @@ namespace UnityEngine
 			EngineHost.ScheduleDestroy(obj, t);
 		}
 		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			if (!IsAlive(obj)) return;
-			if (obj is Transform) { Debug.LogError("Can't destroy Transform component of '" + obj.name + "'."); return; }
-			EngineHost.DestroyNow(obj);
-		}
 
 		public static void DontDestroyOnLoad(Object target)
 		{

@@ -1,7 +1,7 @@
 // Stand-in for Unity's UnityEngine.Screen (engine not available here): a desktop window whose size the host sets.
 namespace UnityEngine
 {
-	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, Landscape = 3, LandscapeRight = 4, AutoRotation = 5 }
+	public enum ScreenOrientation { LandscapeLeft = 3, AutoRotation = 5 }
 
 	public static class Screen
 	{

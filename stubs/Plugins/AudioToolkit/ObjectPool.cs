@@ -1,10 +1,12 @@
-// Stand-in for ClockStone Audio Toolkit's object pool (ObjectPoolController, PoolableReference<T>): nothing is pooled here, so Destroy destroys and a reference holds its object until that is gone.
+// Stand-in for ClockStone Audio Toolkit's object pool (ObjectPoolController, PoolableReference<T>): nothing is kept for reuse here;
+// Destroy takes the object out of the game at once, as the pool does, and destroys it; a reference holds its object until that is gone.
 using UnityEngine;
 
 public static class ObjectPoolController
 {
 	public static void Destroy(GameObject obj)
 	{
+		obj.SetActive(false);
 		Object.Destroy(obj);
 	}
 }

@@ -18,24 +18,9 @@ public class JPGEncoder
 
 	public void doEncoding()
 	{
-		int w = _texture.width, h = _texture.height;
-		Color[] pixels = _texture.GetPixels();
-		byte[] rgb = new byte[w * h * 3];
-		for (int y = 0; y < h; y++)
-		{
-			for (int x = 0; x < w; x++)
-			{
-				// Unity's first row is the bottom one, JPEG's the top one
-				Color c = pixels[(h - 1 - y) * w + x];
-				int o = (y * w + x) * 3;
-				rgb[o] = (byte)Mathf.RoundToInt(Mathf.Clamp01(c.r) * 255);
-				rgb[o + 1] = (byte)Mathf.RoundToInt(Mathf.Clamp01(c.g) * 255);
-				rgb[o + 2] = (byte)Mathf.RoundToInt(Mathf.Clamp01(c.b) * 255);
-			}
-		}
 		using (MemoryStream stream = new MemoryStream())
 		{
-			new ImageWriter().WriteJpg(rgb, w, h, ColorComponents.RedGreenBlue, stream, _quality);
+			new ImageWriter().WriteJpg(_texture._Bytes(3), _texture.width, _texture.height, ColorComponents.RedGreenBlue, stream, _quality);
 			_bytes = stream.ToArray();
 		}
 	}

@@ -3,10 +3,11 @@ using UnityEngine;
 /// <summary>
 /// The overview: a region button ("Region{n}Button") loads the region when the profile has opened it
 /// (or the cheats unlock all regions); Back returns to the start menu. The overview tutorial shows
-/// until the player has chosen a region once.
+/// until the player has chosen a region once. Back from the game's last level (or with every level done by
+/// trucks) the finished-game message shows, else a new rank or all badges once; its OK button closes it.
 /// </summary>
 [AddComponentMenu("TordeRel/Bridge/GUI/Screens/Overview/OverviewButtonHandler")]
-public class OverviewButtonHandler : ButtonHandler
+public class OverviewButtonHandler : AccomplishedMessageBoxButtonHandler
 {
 	public Transform overviewTutorial;
 
@@ -25,6 +26,21 @@ public class OverviewButtonHandler : ButtonHandler
 		{
 			overviewTutorial.SetEnabledBranchAll(!SingletonMonoBehaviour<PlayerProfile>.Instance.IsOverviewTutorialPassed());
 		}
+
+		bool isGameCompletedWithTrucks = SingletonMonoBehaviour<PlayerProfile>.Instance.IsGameCompletedWithTrucksAndReset();
+		bool isLastLevelFinished = SingletonMonoBehaviour<PlayerProfile>.Instance.IsLastLevelFinishedAndReset();
+		if (isGameCompletedWithTrucks)
+		{
+			_ShowMessageBox(MessageBoxType.FinishedGameWithTrucks, finishedMessageBoxPrefab.transform, "LC_Info_Game_Finished_Trucks");
+		}
+		else if (isLastLevelFinished)
+		{
+			_ShowMessageBox(MessageBoxType.FinishedGameWithCars, finishedMessageBoxPrefab.transform, "LC_Info_Game_Finished_Cars");
+		}
+		else
+		{
+			_CheckForBadgesAccomplishedMessage();
+		}
 	}
 
 	public bool IsRegionOpen(int region)
@@ -38,6 +54,12 @@ public class OverviewButtonHandler : ButtonHandler
 
 	public override void OnButtonPressed(Button button)
 	{
+		if (button.name == "OKButton")
+		{
+			_HideMessageBox();
+			return;
+		}
+
 		if (button.name == "BackButton")
 		{
 			SingletonMonoBehaviour<ScreenController>.Instance.LoadSceneWithLoadingScene("MenuLoadingScreen", "StartMenu");

@@ -42,11 +42,11 @@ namespace TordeRel.InAppStore
 		}
 
 		/// <summary>
-		/// Asks the implementation to sell the product; it reports back through OnPurchaseSucceeded or OnPurchaseFailed.
+		/// Asks the implementation to sell the product; it reports a failure back through OnPurchaseFailed.
 		/// </summary>
 		public void Purchase(InAppStoreProduct product)
 		{
-			if (_implementation == null || !IsAccessible())
+			if (!IsAccessible())
 			{
 				OnPurchaseFailed(product, "StoreNotAccessible");
 				return;
@@ -54,15 +54,6 @@ namespace TordeRel.InAppStore
 
 			Debug.Log("InAppStore: purchase " + product.productIdentifier + " (" + _implementation.GetImplementationID() + ")");
 			_implementation.Purchase(product);
-		}
-
-		/// <summary>
-		/// Called by the implementation when the product is paid.
-		/// </summary>
-		public void OnPurchaseSucceeded(InAppStoreProduct product)
-		{
-			Debug.Log("InAppStore: " + product.productIdentifier + " bought");
-			product.isPurchased = true;
 		}
 
 		/// <summary>

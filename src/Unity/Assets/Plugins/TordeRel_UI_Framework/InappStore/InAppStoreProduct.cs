@@ -8,9 +8,9 @@ namespace TordeRel.InAppStore
 		public string productIdentifier;
 
 		/// <summary>
-		/// Set once the store reported the product as paid.
+		/// Whether the product is paid (no implementation here takes payment).
 		/// </summary>
-		public bool isPurchased { get; internal set; }
+		public bool isPurchased;
 
 		public InAppStoreProduct(string productIdentifier)
 		{

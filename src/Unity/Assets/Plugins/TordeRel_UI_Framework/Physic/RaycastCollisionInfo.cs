@@ -1,16 +1,9 @@
-using UnityEngine;
-
 namespace TordeRel.Physics
 {
 	/// <summary>
-	/// What an IRaycastCollisionEventReceiver learns of a raycast that hit it.
+	/// What an IRaycastCollisionEventReceiver learns of a raycast that hit it (no receiver reads anything of it).
 	/// </summary>
 	public struct RaycastCollisionInfo
 	{
-		/// <summary>The hit.</summary>
-		public RaycastHit hit;
-
-		/// <summary>The picked mesh vertex; zero unless the collider is a mesh collider.</summary>
-		public Vector3 vertex;
 	}
 }
