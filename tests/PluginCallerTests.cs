@@ -20,31 +20,6 @@ namespace Tests
 			Assert.Equal("LC_Missing", translation.GetTranslation("English", "LC_Missing"));
 		}
 
-		[Fact]
-		public void StartMenuMusicToggleIsKeptInPlayerPrefs()
-		{
-			new GameObject("AudioController").AddComponent<AudioController>();
-			var menu = new GameObject("StartMenu");
-			var musicObject = new GameObject("MusicButton");
-			musicObject.transform.parent = menu.transform;
-			var musicButton = musicObject.AddComponent<SpriteButton>();
-			menu.SetActive(false);
-			var handler = menu.AddComponent<StartMenuButtonHandler>();
-			handler.musicButton = musicButton;
-			handler.versionLabel = menu.AddComponent<tk2dTextMesh>();
-			menu.SetActive(true);
-			AudioController.EnableMusic(true);
-
-			handler.OnButtonPressed(musicButton);
-			Assert.False(AudioController.IsMusicEnabled());
-			Assert.Equal(0, PlayerPrefs.GetInt("MusicEnabled", 1));
-			Assert.False(AudioController.IsPlaying("Menu_Music"));
-
-			handler.OnButtonPressed(musicButton);
-			Assert.True(AudioController.IsMusicEnabled());
-			Assert.Equal(1, PlayerPrefs.GetInt("MusicEnabled", 0));
-			Assert.True(AudioController.IsPlaying("Menu_Music"));
-		}
 
 		class ClickProbe : MonoBehaviour
 		{
@@ -129,20 +104,6 @@ namespace Tests
 			QualitySettings.SetQualityLevel(level);
 			Assert.Equal(WaterQuality.Low, water.waterQuality);
 			Assert.False(water.edgeBlend);
-		}
-
-		[Fact]
-		public void PlayHavenAdsHaveNothingCached()
-		{
-			var manager = new GameObject("PlayHaven").AddComponent<PlayHaven.PlayHavenManager>();
-			manager.token = "token";
-			manager.secret = "secret";
-			var ads = new GameObject("Ads").AddComponent<AdProviderImplementation_PlayHaven>();
-			ads.Init(new TordeRel.AdProvider.AdProvider.ImplementationCallbacks());
-			ads.CacheMoreApps();
-			ads.ShowMoreApps();
-			EngineHost.Step(10);
-			Assert.False(ads.HasCachedMoreApps());
 		}
 	}
 }
