@@ -7,46 +7,18 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 1-3, 13 and 14 run from the start as a player runs them (typed commands), and the rules of the menus.
-public class MenuTests : IDisposable
+public class MenuTests : PlayerTest
 {
-	readonly string _data = Path.Combine(Path.GetTempPath(), "bc-menu-" + Guid.NewGuid().ToString("N"));
 	readonly string _directory = Directory.GetCurrentDirectory();
-	readonly string _oldData = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
-	readonly List<string> _problems = new List<string>();
-	readonly List<string> _logged = new List<string>();
-	StringWriter _output;
-
-	public MenuTests()
-	{
-		Directory.CreateDirectory(_data);
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _data);
-		Application.logMessageReceived += _OnLog;
-	}
-
-	public void Dispose()
-	{
-		Application.logMessageReceived -= _OnLog;
-		EngineHost.Reset();
-		Directory.SetCurrentDirectory(_directory);
-		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", _oldData);
-		Directory.Delete(_data, true);
-	}
-
-	void _OnLog(string message, string stackTrace, LogType type)
-	{
-		_logged.Add(message);
-		if (type == LogType.Exception || type == LogType.Error || type == LogType.Assert)
-			_problems.Add(message);
-	}
 
 	// Starts the game (from the folder `from` when given: its Cfg/game.cfg and Data/), runs the commands, answers what they printed.
 	string Play(string commands, string from = null)
 	{
 		Directory.SetCurrentDirectory(from ?? _directory);
-		_output = new StringWriter();
+		int start = _output.GetStringBuilder().Length;
 		Player.Run(new StringReader(commands.Replace(';', '\n')), _output);
-		Assert.Empty(_problems);
-		return _output.ToString();
+		_AssertNoProblems();
+		return _output.ToString().Substring(start);
 	}
 
 	// More commands in the running game; answers what they printed.
@@ -55,7 +27,7 @@ public class MenuTests : IDisposable
 		int start = _output.GetStringBuilder().Length;
 		foreach (string command in commands)
 			Player.Execute(command);
-		Assert.Empty(_problems);
+		_AssertNoProblems();
 		return _output.ToString().Substring(start);
 	}
 
@@ -94,8 +66,8 @@ public class MenuTests : IDisposable
 		Assert.Contains("AchievementButton [button]", signedIn);
 		Assert.Contains("LeaderboardButton [button]", signedIn);
 		Then("press AchievementButton", "press LeaderboardButton");
-		Assert.Contains("GamersNetwork: ShowAchievements()", _logged);
-		Assert.Contains(_logged, m => m.StartsWith("GamersNetwork: ShowLeaderboard"));
+		Assert.Contains("GamersNetwork: ShowAchievements()", _log);
+		Assert.Contains(_log, m => m.StartsWith("GamersNetwork: ShowLeaderboard"));
 		string signedOut = Then("press SignoutButton", "show");
 		Assert.False(SingletonMonoBehaviour<GamersNetwork>.Instance.isPlayerAuthenticated);
 		Assert.DoesNotContain("AchievementButton", signedOut);
@@ -103,7 +75,7 @@ public class MenuTests : IDisposable
 
 		Assert.Contains("scene RestartConfirmation", Then("press RestartGameButton", "show"));
 		Then("press YesButton");
-		Assert.Contains("Deleting profile", _logged);
+		Assert.Contains("Deleting profile", _log);
 		Assert.Equal("StartMenu", Application.loadedLevelName);
 		Assert.False(Profile.IsOverviewTutorialPassed());
 
@@ -199,7 +171,7 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void Job14_SettingsFileKeys()
 	{
-		string from = Path.Combine(_data, "game");
+		string from = Path.Combine(_folder, "game");
 		Directory.CreateDirectory(Path.Combine(from, "Cfg"));
 		Directory.CreateDirectory(Path.Combine(from, "Data"));
 		foreach (string file in Directory.GetFiles(Path.Combine(Scenes.FindSourceFolder(), "Data")))
