@@ -14,8 +14,6 @@ namespace UnityEngine
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
@@ -23,13 +21,13 @@ namespace UnityEngine
 
 	public sealed class Coroutine : YieldInstruction
 	{
-		internal enum Wait { NextFrame, Seconds, FixedUpdate, EndOfFrame, Other, Done }
+		internal enum Wait { NextFrame, Seconds, EndOfFrame, Other, Done }
 		internal MonoBehaviour _owner;
 		internal IEnumerator _routine;
 		internal Wait _wait;
-		internal int _since;          // frame (or fixed step) in which the wait began
+		internal int _since;          // frame in which the wait began
 		internal double _until;       // game time when WaitForSeconds ends
-		internal object _waitingOn;   // Coroutine, AsyncOperation or another object with isDone
+		internal object _waitingOn;   // Coroutine or AsyncOperation
 		internal readonly List<Coroutine> _waiters = new List<Coroutine>();
 		internal Coroutine() { }
 	}

@@ -21,7 +21,7 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> _methods = new Dictionary<(Type, string), MethodInfo>();
 		static string _pendingLoad;
 		static bool _inFrame, _quitPending, _quitRequested, _sceneLoadedBefore;
-		static int _building, _fixedSteps;
+		static int _building;
 
 		static partial void OnReset();
 		static partial void OnFixedStep(float dt);
@@ -34,7 +34,7 @@ namespace UnityEngine
 			_scenes[name] = build;
 		}
 
-		public static void LoadScene(string name) { LoadNow(name); }
+		public static void LoadScene(string name) { if (IsKnownScene(name)) LoadNow(name); }
 
 		public static bool quitRequested { get { return _quitRequested; } }
 
@@ -51,7 +51,7 @@ namespace UnityEngine
 					if (go && go.transform._parent == null) DestroyNow(go);
 			GameObjects.Clear(); _behaviours.Clear(); _startQueue.Clear(); _coroutines.Clear(); _destroyQueue.Clear();
 			_scenes.Clear(); _sceneOrder.Clear(); _loadOperations.Clear();
-			_pendingLoad = null; _quitPending = _quitRequested = _sceneLoadedBefore = false; _building = _fixedSteps = 0;
+			_pendingLoad = null; _quitPending = _quitRequested = _sceneLoadedBefore = false; _building = 0;
 			Time.ResetClock();
 			Application.ResetState();
 			Screen.SetResolution(1024, 768, false);
@@ -61,26 +61,25 @@ namespace UnityEngine
 
 		// ---- scenes ----
 
+		static bool IsKnownScene(string name)
+		{
+			if (name != null && _scenes.ContainsKey(name)) return true;
+			Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+			return false;
+		}
+
 		internal static bool RequestLoad(string name, AsyncOperation op)
 		{
-			if (name == null || !_scenes.ContainsKey(name))
-			{
-				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
-				return false;
-			}
+			if (!IsKnownScene(name)) return false;
 			_pendingLoad = name;
 			if (op != null) _loadOperations.Add(op);
 			return true;
 		}
 
+		// the name is a registered scene's
 		static void LoadNow(string name)
 		{
-			Action build;
-			if (name == null || !_scenes.TryGetValue(name, out build))
-			{
-				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
-				return;
-			}
+			Action build = _scenes[name];
 			foreach (GameObject go in GameObjects.ToArray())
 				if (go && go.transform._parent == null && !go._dontDestroyOnLoad) DestroyNow(go);
 			int index = _sceneOrder.IndexOf(name);
@@ -130,9 +129,6 @@ namespace UnityEngine
 				Time._fixedTime += Time.fixedDeltaTime;
 				ForLive("FixedUpdate");
 				OnFixedStep(Time.fixedDeltaTime);
-				_fixedSteps++;
-				foreach (Coroutine c in _coroutines.ToArray())
-					if (c._wait == Coroutine.Wait.FixedUpdate && c._since < _fixedSteps) Advance(c);
 			}
 			Time._inFixedStep = false;
 
@@ -141,7 +137,7 @@ namespace UnityEngine
 			{
 				if (c._since >= Time.frameCount) continue;
 				if (c._wait == Coroutine.Wait.NextFrame || (c._wait == Coroutine.Wait.Seconds && Time._time >= c._until)
-					|| (c._wait == Coroutine.Wait.Other && !(c._waitingOn is Coroutine) && IsDone(c._waitingOn)))
+					|| (c._wait == Coroutine.Wait.Other && c._waitingOn is AsyncOperation op && op.isDone))
 					Advance(c);
 			}
 			ForLive("LateUpdate");
@@ -248,7 +244,7 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb && mb)
 				{
 					Refresh(mb);
-					StopCoroutines(mb, x => true);
+					StopCoroutines(mb);
 				}
 			foreach (Transform child in go.transform.Children())
 				if (child._gameObject._activeSelf) Deactivate(child._gameObject);
@@ -308,7 +304,7 @@ namespace UnityEngine
 			if (mb == null) return;
 			_behaviours.Remove(mb);
 			_startQueue.Remove(mb);
-			StopCoroutines(mb, x => true);
+			StopCoroutines(mb);
 		}
 
 		// ---- messages by reflection (private methods too) ----
@@ -392,17 +388,10 @@ namespace UnityEngine
 			c._waitingOn = null;
 			c._wait = Coroutine.Wait.NextFrame;
 			if (y is WaitForSeconds ws) { c._wait = Coroutine.Wait.Seconds; c._until = Time._time + ws._seconds; }
-			else if (y is WaitForFixedUpdate) { c._wait = Coroutine.Wait.FixedUpdate; c._since = _fixedSteps; }
 			else if (y is WaitForEndOfFrame) c._wait = Coroutine.Wait.EndOfFrame;
-			else if (y is IEnumerator nested && c._owner)
-			{
-				Coroutine child = new Coroutine { _owner = c._owner, _routine = nested };
-				_coroutines.Add(child);
-				Advance(child);
-				y = child;
-			}
+			else if (y is IEnumerator nested && c._owner) y = StartCoroutine(c._owner, nested);
 			if (y is Coroutine sub && sub._wait != Coroutine.Wait.Done) { c._wait = Coroutine.Wait.Other; c._waitingOn = sub; sub._waiters.Add(c); }
-			else if (y != null && !(y is Coroutine) && HasIsDone(y)) { c._wait = Coroutine.Wait.Other; c._waitingOn = y; }
+			else if (y is AsyncOperation) { c._wait = Coroutine.Wait.Other; c._waitingOn = y; }
 		}
 
 		static void Finish(Coroutine c)
@@ -413,18 +402,10 @@ namespace UnityEngine
 				if (w._wait == Coroutine.Wait.Other && w._waitingOn == c && w._owner) Advance(w);
 		}
 
-		static bool HasIsDone(object o) { return o is AsyncOperation || o.GetType().GetProperty("isDone", typeof(bool)) != null; }
-		static bool IsDone(object o)
-		{
-			if (o is AsyncOperation op) return op.isDone;
-			PropertyInfo p = o.GetType().GetProperty("isDone", typeof(bool));
-			return p == null || (bool)p.GetValue(o, null);
-		}
-
-		internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine c in _coroutines.ToArray())
-				if (c._owner == (object)owner && match(c)) { c._wait = Coroutine.Wait.Done; _coroutines.Remove(c); }
+				if (c._owner == (object)owner) { c._wait = Coroutine.Wait.Done; _coroutines.Remove(c); }
 		}
 	}
 }

@@ -8,6 +8,6 @@ namespace UnityEngine
 		internal bool _awoken, _started, _live, _startQueued;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { EngineHost.StopCoroutines(this, c => true); }
+		public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
 	}
 }
