@@ -1,4 +1,4 @@
-// Stand-in for 2D Toolkit's sprite animation (tk2dAnimatedSprite, tk2dSpriteAnimation, tk2dSpriteAnimationClip): Play(name) steps the clip's frames at its fps on game time; a clip that plays once calls animationCompleteDelegate at its end, an unknown clip at once.
+// Stand-in for 2D Toolkit's sprite animation (tk2dAnimatedSprite, tk2dSpriteAnimation, tk2dSpriteAnimationClip): Play(name) steps the clip's frames once at its fps on game time and calls animationCompleteDelegate at its end, for an unknown clip at once.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,12 +9,9 @@ public class tk2dSpriteAnimationFrame
 
 public class tk2dSpriteAnimationClip
 {
-	public enum WrapMode { Loop, Once, Single }
-
 	public string name;
 	public tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[0];
 	public float fps = 30.0f;
-	public WrapMode wrapMode = WrapMode.Once;
 }
 
 public class tk2dSpriteAnimation
@@ -40,24 +37,16 @@ public class tk2dAnimatedSprite : tk2dSprite
 
 	public void Play(string name)
 	{
-		Play(anim != null ? anim.GetClipIdByName(name) : -1);
-	}
-
-	public void Play(int id)
-	{
-		clipId = id;
+		clipId = anim != null ? anim.GetClipIdByName(name) : -1;
 		_clipTime = 0.0f;
 		tk2dSpriteAnimationClip clip = _Clip;
-		if (clip == null || clip.frames.Length == 0)
+		_playing = clip != null && clip.frames.Length > 0;
+		if (!_playing)
 		{
-			_playing = false;
 			_Complete();
 			return;
 		}
-		_playing = true;
 		spriteId = clip.frames[0].spriteId;
-		if (clip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Single)
-			_playing = false;
 	}
 
 	void Update()
@@ -67,11 +56,7 @@ public class tk2dAnimatedSprite : tk2dSprite
 			return;
 		_clipTime += Time.deltaTime;
 		int frame = (int)(_clipTime * clip.fps);
-		if (clip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Loop)
-		{
-			spriteId = clip.frames[frame % clip.frames.Length].spriteId;
-		}
-		else if (frame >= clip.frames.Length)
+		if (frame >= clip.frames.Length)
 		{
 			spriteId = clip.frames[clip.frames.Length - 1].spriteId;
 			_playing = false;

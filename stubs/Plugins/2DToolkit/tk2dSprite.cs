@@ -1,4 +1,4 @@
-// Stand-in for 2D Toolkit's sprites (tk2dBaseSprite, tk2dSprite, tk2dSpriteCollectionData, tk2dSpriteDefinition): a sprite shows one definition of its collection, with colour and scale; no art here, so a collection learns each sprite name as it is asked for.
+// Stand-in for 2D Toolkit's sprites (tk2dBaseSprite, tk2dSprite, tk2dSpriteCollectionData, tk2dSpriteDefinition): a sprite shows one definition of the collection, with colour and scale; no art here, so the one collection that all sprites share learns each sprite name as it is asked for.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,7 +9,7 @@ public class tk2dSpriteDefinition
 
 public class tk2dSpriteCollectionData
 {
-	// the collection that sprites without one of their own use
+	// the collection that all sprites use
 	public static readonly tk2dSpriteCollectionData shared = new tk2dSpriteCollectionData();
 
 	public List<tk2dSpriteDefinition> spriteDefinitions = new List<tk2dSpriteDefinition>();
@@ -28,7 +28,6 @@ public class tk2dSpriteCollectionData
 [RequireComponent(typeof(MeshFilter))]
 public class tk2dBaseSprite : MonoBehaviour
 {
-	public tk2dSpriteCollectionData Collection;
 	public Color color = Color.white;
 	public Vector3 scale = Vector3.one;
 	public int spriteId;
@@ -37,19 +36,14 @@ public class tk2dBaseSprite : MonoBehaviour
 	{
 		get
 		{
-			List<tk2dSpriteDefinition> defs = _Collection.spriteDefinitions;
+			List<tk2dSpriteDefinition> defs = tk2dSpriteCollectionData.shared.spriteDefinitions;
 			return spriteId >= 0 && spriteId < defs.Count ? defs[spriteId] : null;
 		}
 	}
 
 	public int GetSpriteIdByName(string name)
 	{
-		return _Collection.GetSpriteIdByName(name);
-	}
-
-	private tk2dSpriteCollectionData _Collection
-	{
-		get { return Collection ?? tk2dSpriteCollectionData.shared; }
+		return tk2dSpriteCollectionData.shared.GetSpriteIdByName(name);
 	}
 }
 

@@ -4,9 +4,10 @@ using UnityEngine;
 
 public class AudioController : MonoBehaviour
 {
-	public bool musicEnabled = true;
 	// how long a sound that is not music plays (there are no clips here)
-	public float clipLength = 1.0f;
+	const float ClipLength = 1.0f;
+
+	public bool musicEnabled = true;
 
 	private static AudioController _instance;
 	private bool _audioDisabled;
@@ -117,7 +118,7 @@ public class AudioController : MonoBehaviour
 	private List<AudioObject> _Playing()
 	{
 		_playing.RemoveAll(a => a == null || !a.IsPlaying());
-		return new List<AudioObject>(_playing);
+		return _playing;
 	}
 
 	private AudioObject _Play(string audioID, Transform parentObj, bool isMusic)
@@ -129,7 +130,7 @@ public class AudioController : MonoBehaviour
 		go.transform.parent = parentObj != null ? parentObj : transform;
 		go.transform.localPosition = Vector3.zero;
 		AudioObject a = go.AddComponent<AudioObject>();
-		a._Begin(audioID, isMusic ? -1.0f : clipLength);
+		a._Begin(audioID, isMusic ? -1.0f : ClipLength);
 		_playing.Add(a);
 		return a;
 	}
