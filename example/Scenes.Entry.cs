@@ -1,6 +1,5 @@
 using System.Reflection;
 using TordeRel;
-using TordeRel.AdProvider;
 using TordeRel.InAppStore;
 using TordeRel.Pushwoosh;
 using BridgeConstructor;
@@ -105,15 +104,14 @@ namespace BridgeConstructorStart
 			network.useDebugImplementation = true;
 			Add<GamersNetworkInstantiation>(gamersNetwork);
 			Add<Leaderboards>(gamersNetwork);
-			New<BridgeAchievements>(Add<Achievements>(gamersNetwork));
+			Add<Achievements>(gamersNetwork);	// its achievements made by AddComponent, as Unity's serializer makes serialized fields
 			GameObject ads = Make("AdProvider", entry);
 			AdProviderImplementation_PlayHaven playHaven = Add<AdProviderImplementation_PlayHaven>(ads);
-			New<AdProviderImplementationBase.LocationSettings>(playHaven);
 			playHaven.location_Default.internalLocationID = "default";
 			playHaven.location_GameStart.internalLocationID = "game_start";
 			playHaven.location_LevelStart.internalLocationID = "level_start";
 			playHaven.location_LevelFinished.internalLocationID = "level_finished";
-			New<AdProviderImplementationBase.LocationSettings>(Add<AdProviderImplementation_Chartboost>(ads));
+			Add<AdProviderImplementation_Chartboost>(ads);
 			Add<BridgeConstructorAdProvider>(ads).adProvider_Fullscreens = BridgeConstructorAdProvider.Provider.PlayHaven;
 			GameObject store = Make("InAppStore", entry);
 			Add<DebugInAppStoreImplementation>(store);
@@ -137,16 +135,6 @@ namespace BridgeConstructorStart
 			for (int i = 0; i < count; i++)
 				textures[i] = new Texture2D(64, 64);
 			return textures;
-		}
-
-		/// <summary>Fills the component's serialized fields of type T with new objects, as Unity's serializer does.</summary>
-		static void New<T>(Component component) where T : new()
-		{
-			foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-			{
-				if (field.FieldType == typeof(T))
-					field.SetValue(component, new T());
-			}
 		}
 	}
 }

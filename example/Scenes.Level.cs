@@ -73,14 +73,13 @@ namespace BridgeConstructorStart
 			GameObject controller = Root("GameController");
 			controller.transform.position = new Vector3(1000, 0, 0);	// BridgeController puts the GUI 1000 to the left: at the origin
 			GameInputController input = Add<GameInputController>(controller);
-			input.autoTrackBuildConstraints = new GameInputController.AutoTrackBuildConstraints();
 			input.MouseBorderScrollingAcceleration = input.MaxScrollingSpeed = 10;	// grid units a second: at 1 a frame's scroll stays under the game's least scroll step
 			BridgeController bridge = Add<BridgeController>(controller);
 			bridge.BridgeJointPrefab = Joint(prefabs, 0, 0).gameObject;
 			foreach (FieldInfo field in typeof(BridgeController).GetFields())
 			{
 				if (field.Name.StartsWith("BridgeLinkPrefab_Concrete_") && !field.Name.EndsWith("Dummy"))
-					field.SetValue(bridge, ConcretePart(prefabs, field.Name.Substring("BridgeLinkPrefab_".Length)));
+					field.SetValue(bridge, Part(prefabs, field.Name.Substring("BridgeLinkPrefab_".Length), 1));
 				else if (field.Name.StartsWith("BridgeLinkPrefab_"))
 					field.SetValue(bridge, Link(prefabs, field.Name.Substring("BridgeLinkPrefab_".Length)));
 				else if (field.FieldType == typeof(BridgeLinkMaterialSet))
@@ -113,25 +112,24 @@ namespace BridgeConstructorStart
 
 		static GameObject Link(GameObject parent, string name)
 		{
-			GameObject go = Make("BridgeLink_" + name, parent);
-			Add<MeshFilter>(go).sharedMesh = new Mesh { vertices = new[] { new Vector3(0, -0.1f, 0), new Vector3(-1, -0.1f, 0), new Vector3(-1, 0.1f, 0), new Vector3(0, 0.1f, 0) } };
-			Add<MeshRenderer>(go).material = new Material(Shader.Find("Diffuse"));
-			BoxCollider collider = Add<BoxCollider>(go);	// around the mesh, which runs from the first joint (x 0) to the second (x -1: world x is the plane's -x)
-			collider.size = new Vector3(1, 0.2f, 0.5f);
-			collider.center = new Vector3(-0.5f, 0, 0);
+			GameObject go = Part(parent, "BridgeLink_" + name, 0.2f);
 			BridgeLink link = Add<BridgeLink>(go);
 			link.Material_Highlighted = new Material(Shader.Find("Diffuse"));
 			return go;
 		}
 
-		/// <summary>A part of a concrete pillar (lower, tunnel, upper): geometry and collider only, which the concrete link places.</summary>
-		static GameObject ConcretePart(GameObject parent, string name)
+		/// <summary>
+		/// A link's body or a part of a concrete pillar (lower, tunnel, upper; the concrete link places them): geometry of a
+		/// height and a collider around it, from the first joint (x 0) to the second (x -1: world x is the plane's -x).
+		/// </summary>
+		static GameObject Part(GameObject parent, string name, float height)
 		{
 			GameObject go = Make(name, parent);
-			Add<MeshFilter>(go).sharedMesh = new Mesh { vertices = new[] { new Vector3(0, -0.5f, 0), new Vector3(-1, -0.5f, 0), new Vector3(-1, 0.5f, 0), new Vector3(0, 0.5f, 0) } };
+			float h = height / 2;
+			Add<MeshFilter>(go).sharedMesh = new Mesh { vertices = new[] { new Vector3(0, -h, 0), new Vector3(-1, -h, 0), new Vector3(-1, h, 0), new Vector3(0, h, 0) } };
 			Add<MeshRenderer>(go).material = new Material(Shader.Find("Diffuse"));
 			BoxCollider collider = Add<BoxCollider>(go);
-			collider.size = new Vector3(1, 1, 0.5f);
+			collider.size = new Vector3(1, height, 0.5f);
 			collider.center = new Vector3(-0.5f, 0, 0);
 			return go;
 		}
@@ -200,11 +198,10 @@ namespace BridgeConstructorStart
 			foreach (FieldInfo field in typeof(Ingame).GetFields())
 			{
 				if (field.FieldType == typeof(TutorialButtonHandler.TutorialElement))
-					field.SetValue(ingame, Tip("LC_Tutorial_" + field.Name));
+					((TutorialButtonHandler.TutorialElement)field.GetValue(ingame)).text = "LC_Tutorial_" + field.Name;	// the element AddComponent made
 				else if (field.FieldType == typeof(Transform) && field.Name.StartsWith("tutorial"))
 					field.SetValue(ingame, TutorialPrefab(prefabs, field.Name));
 			}
-			ingame.tutorialPackages = new Ingame.TutorialPackage[0];
 			_glow = Sprite("Glow", prefabs).transform;
 			ingame.destructionFx = Sprite("DestructionFx", prefabs).transform;
 			ingame.loadBridgePrefab = LoadBridgeDialog(GuiPrefab("LoadBridgePrefab", prefabs, 0, 0)).gameObject;
@@ -294,11 +291,6 @@ namespace BridgeConstructorStart
 			return root;
 		}
 
-		static TutorialButtonHandler.TutorialElement Tip(string text)
-		{
-			return new TutorialButtonHandler.TutorialElement { text = text, elementsToHighlight = new Transform[0], highlightPrefabs = new Transform[0] };
-		}
-
 		static Transform _glow;
 
 		static SpriteButton Highlightable(SpriteButton button)
@@ -364,7 +356,10 @@ namespace BridgeConstructorStart
 				Add<ClickableObject>(symbol);
 				Add<BadgeInfoBoxScoreScreen>(symbol).badgeType = (BadgeManager.Badge)i;
 				Sprite("BadgeSymbol" + badge + "Done", badges, -200 + 100 * i, 0);
-				BadgeInfo(Make("BadgeInfoBox" + badge, badges, 0, 120), (BadgeManager.Badge)i, 0, 0);
+				GameObject infoBox = Make("BadgeInfoBox" + badge, badges, 0, 120);
+				Add<BadgeMenu>(infoBox);
+				Sprite("Background", infoBox);
+				BadgeInfo(infoBox, (BadgeManager.Badge)i, 0, 0);
 				typeof(ScoreScreenBadgeVisualization).GetField(badge.ToLowerInvariant() + "Badge").SetValue(visualization, Sprite(badge + "Badge", prefabs).transform);
 			}
 		}
@@ -406,11 +401,6 @@ namespace BridgeConstructorStart
 		/// <summary>One badge's description and limits (BadgeText labels) below a BadgeMenu; the material badge also shows which materials it allows.</summary>
 		static void BadgeInfo(GameObject menu, BadgeManager.Badge badge, float x, float y)
 		{
-			if (menu.GetComponent<BadgeMenu>() == null)
-			{
-				Add<BadgeMenu>(menu);
-				Sprite("Background", menu);
-			}
 			string name = _badgeNames[(int)badge];
 			Label(name + "Description", menu, x, y, "LC_Badge_" + name);
 			switch (badge)

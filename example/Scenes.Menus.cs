@@ -43,20 +43,12 @@ namespace BridgeConstructorStart
 			Button("BackButton", credits, -400, -320, text: "LC_Back");
 		}
 
-		static void BuildExitConfirmation()
+		/// <summary>ExitConfirmation and RestartConfirmation: a question with Yes and No, answered by the scene's handler.</summary>
+		static void BuildConfirmation<THandler>(string name, string question) where THandler : Component
 		{
-			GameObject box = Make("ExitConfirmation", Gui("GUI"));
-			Add<ExitConfirmationButtonHandler>(box);
-			Label("Question", box, 0, 100, "LC_Exit_Question");
-			Button("YesButton", box, -150, -40, text: "LC_Yes");
-			Button("NoButton", box, 150, -40, text: "LC_No");
-		}
-
-		static void BuildRestartConfirmation()
-		{
-			GameObject box = Make("RestartConfirmation", Gui("GUI"));
-			Add<RestartConfirmationButtonHandler>(box);
-			Label("Question", box, 0, 100, "LC_Restart_Question");
+			GameObject box = Make(name, Gui("GUI"));
+			Add<THandler>(box);
+			Label("Question", box, 0, 100, question);
 			Button("YesButton", box, -150, -40, text: "LC_Yes");
 			Button("NoButton", box, 150, -40, text: "LC_No");
 		}

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 
 namespace BridgeConstructorStart
@@ -11,7 +10,7 @@ namespace BridgeConstructorStart
 		static string[] LevelInfo(int region, int level)
 		{
 			if (_levelInfo == null)
-				_levelInfo = new TabDelimitedTableReader(File.ReadAllText(Path.Combine(_src, "Data", "LevelInfo.txt")));
+				_levelInfo = new TabDelimitedTableReader(Data("LevelInfo.txt").text);
 			return _levelInfo.GetRow(region * LevelLoader.LEVEL_COUNT + level);
 		}
 

@@ -47,8 +47,8 @@ namespace BridgeConstructorStart
 			Register("LevelLoadingScreen", BuildLoadingScreen);
 			Register("StartMenu", BuildStartMenu);
 			Register("Credits", BuildCredits);
-			Register("ExitConfirmation", BuildExitConfirmation);
-			Register("RestartConfirmation", BuildRestartConfirmation);
+			Register("ExitConfirmation", delegate { BuildConfirmation<ExitConfirmationButtonHandler>("ExitConfirmation", "LC_Exit_Question"); });
+			Register("RestartConfirmation", delegate { BuildConfirmation<RestartConfirmationButtonHandler>("RestartConfirmation", "LC_Restart_Question"); });
 			Register("Overview", BuildOverview);
 			for (int r = 0; r < RegionLoader.REGION_COUNT; r++)
 			{
@@ -149,8 +149,7 @@ namespace BridgeConstructorStart
 		static tk2dTextMesh Label(string name, GameObject parent, float x, float y, string text)
 		{
 			GameObject go = Make(name, parent, x, y);
-			tk2dTextMesh label = Add<tk2dTextMesh>(go);
-			Add<MeshRenderer>(go);
+			tk2dTextMesh label = Add<tk2dTextMesh>(go);	// with its MeshRenderer
 			label.text = text;
 			if (text.StartsWith("LC_"))
 				Add<LocalizedLabel>(go);
@@ -160,9 +159,7 @@ namespace BridgeConstructorStart
 		/// <summary>A sprite button with its collider (w x h) and an optional label child; the handler is found among its parents.</summary>
 		static SpriteButton Button(string name, GameObject parent, float x, float y, float w = 240, float h = 48, string text = null)
 		{
-			GameObject go = Make(name, parent, x, y);
-			Add<tk2dSprite>(go);
-			Add<MeshRenderer>(go);
+			GameObject go = Sprite(name, parent, x, y);
 			SpriteButton button = Add<SpriteButton>(go);
 			button.inputAxisName = string.Empty;
 			Add<BoxCollider>(go).size = new Vector3(w, h, 1);
@@ -173,10 +170,7 @@ namespace BridgeConstructorStart
 
 		static GameObject Sprite(string name, GameObject parent, float x = 0, float y = 0)
 		{
-			GameObject go = Make(name, parent, x, y);
-			Add<tk2dSprite>(go);
-			Add<MeshRenderer>(go);
-			return go;
+			return Add<tk2dSprite>(parent, name, x, y).gameObject;	// with its MeshRenderer
 		}
 	}
 }

@@ -6,7 +6,7 @@ using TordeRel.Localization;
 using UnityEngine;
 using Xunit;
 
-public class FrameworkTests
+public class FrameworkTests : PersistentDataTest
 {
 	// A screen's handler as the game's screens have one: it hears of each press.
 	public class RecordingButtonHandler : ButtonHandler
@@ -47,7 +47,6 @@ public class FrameworkTests
 	[Fact]
 	public void SingletonIsFoundAsTheLoopCreatesAndDestroysIt()
 	{
-		EngineHost.Reset();
 		EngineHost.RegisterScene("WithScreens", () => new GameObject("ScreenController").AddComponent<BridgeScreenController>());
 		EngineHost.RegisterScene("Empty", () => { });
 		Assert.False(SingletonMonoBehaviour<ScreenController>.DoesInstanceExist());
@@ -69,7 +68,6 @@ public class FrameworkTests
 	[Fact]
 	public void ButtonPressedThroughTheMouseReachesItsHandler()
 	{
-		EngineHost.Reset();
 		GameObject gui = new GameObject("GUI");
 		RecordingButtonHandler handler = gui.AddComponent<RecordingButtonHandler>();
 		Camera camera = new GameObject("Camera").AddComponent<Camera>();
@@ -112,7 +110,6 @@ public class FrameworkTests
 	[Fact]
 	public void ToggleGroupKeepsOneButtonOnAndPassesPressesOn()
 	{
-		EngineHost.Reset();
 		GameObject gui = new GameObject("GUI");
 		RecordingButtonHandler handler = gui.AddComponent<RecordingButtonHandler>();
 		GameObject group = new GameObject("Materials");
@@ -143,7 +140,6 @@ public class FrameworkTests
 	[Fact]
 	public void ConfigurableLocalizerAnswersTextsAndSwitchesLanguage()
 	{
-		EngineHost.Reset();
 		GameObject go = new GameObject("Localizer");
 		go.SetActive(false);
 		ConfigurableLocalizer localizer = go.AddComponent<ConfigurableLocalizer>();
@@ -176,7 +172,6 @@ public class FrameworkTests
 		Assert.Equal("a\nextraordinarily\nlong", TextMeshUtility.GetWordWrappedTextExplicitLinebreaks("a extraordinarily long", 6, new[] { ' ' }));
 		Assert.Equal("left as is", TextMeshUtility.GetWordWrappedTextExplicitLinebreaks("left as is", 0, null));
 
-		EngineHost.Reset();
 		GameObject box = new GameObject("MessageBox");
 		box.SetActive(false);
 		MessageBox messageBox = box.AddComponent<MessageBox>();
@@ -194,7 +189,6 @@ public class FrameworkTests
 	[Fact]
 	public void InjectionFindsServicesThroughTheirProviderAndWaitsForThem()
 	{
-		EngineHost.Reset();
 		new GameObject("Initializer").AddComponent<Initializer>();
 		GameObject services = new GameObject("Services");
 		services.SetActive(false);
@@ -231,7 +225,6 @@ public class FrameworkTests
 		var waitAll = new WaitAllYieldInstruction();
 		Assert.Equal(YieldState.Done, waitAll.State);
 		var finished = new List<IYield>();
-		EngineHost.Reset();
 		var host = new GameObject("Host").AddComponent<RecordingButtonHandler>();
 		CoroutineEx frame = CoroutineEx.Start(host, new[] { (object)null });
 		waitAll = new WaitAllYieldInstruction(new IYield[] { Yield.Done, frame });

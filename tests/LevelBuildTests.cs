@@ -17,8 +17,7 @@ public class LevelBuildTests : PlayerTest
 	/// <summary>Starts the program and plays a level of a region; Region0Level0's first tutorial message is closed.</summary>
 	private void _StartLevel(int region, int level, bool unlockAll = false)
 	{
-		EngineHost.Reset();
-		Player.Run(new StringReader(string.Empty), _output);
+		_Start();
 		if (unlockAll)
 			PlayerProfile.Instance.UnlockAllLevels();
 		_Type("press PlayButton", "press Region" + region + "Button", "press Level" + level + "Button", "press PlayButton", "wait 30");

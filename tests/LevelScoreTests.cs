@@ -14,14 +14,6 @@ public class LevelScoreTests : PlayerTest
 {
 	// ------------------------------------------------------------ the start and the player's commands
 
-	/// <summary>Starts the program (entry scene to the start menu), then types the commands.</summary>
-	private void _Start(params string[] commands)
-	{
-		EngineHost.Reset();
-		Player.Run(new StringReader(string.Empty), _output);
-		_Type(commands);
-	}
-
 	private static string[] _ToLevel(int level)
 	{
 		return new[] { "press PlayButton", "press Region0Button", "press Level" + level + "Button", "press PlayButton", "wait 60" };

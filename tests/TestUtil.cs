@@ -58,6 +58,13 @@ public class PlayerTest : PersistentDataTest
 		Assert.True(_problems.Count == 0, string.Join("\n", _problems));
 	}
 
+	/// <summary>Starts the program (entry scene to the start menu), then types the commands.</summary>
+	protected void _Start(params string[] commands)
+	{
+		Player.Run(new StringReader(string.Empty), _output);
+		_Type(commands);
+	}
+
 	protected void _Type(params string[] commands)
 	{
 		foreach (string command in commands)
