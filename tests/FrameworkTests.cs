@@ -44,6 +44,32 @@ public class FrameworkTests : PersistentDataTest
 		}
 	}
 
+	// A behaviour with a coroutine that waits on game time, as the score screen's badges do.
+	public class WaitingBehaviour : MonoBehaviour
+	{
+		public int resumed;
+		void Start() { StartCoroutine(WaitThenCount()); }
+		IEnumerator WaitThenCount() { while (true) { yield return new WaitForSeconds(0.1f); resumed++; } }
+	}
+
+	[Fact]
+	public void CoroutinesStopWhenTheirBehaviourIsDestroyedByDestroyOrWithTheScene()
+	{
+		WaitingBehaviour inScene = null;
+		EngineHost.RegisterScene("Level", () => inScene = new GameObject("Badges").AddComponent<WaitingBehaviour>());
+		EngineHost.RegisterScene("Next", () => { });
+		EngineHost.LoadScene("Level");
+		WaitingBehaviour destroyed = new GameObject("Tutorial").AddComponent<WaitingBehaviour>();
+		EngineHost.Step(10);
+		Assert.Equal(1, inScene.resumed);
+
+		Object.Destroy(destroyed.gameObject);
+		Application.LoadLevel("Next");
+		EngineHost.Step(30);
+		Assert.Equal(1, inScene.resumed);
+		Assert.Equal(1, destroyed.resumed);
+	}
+
 	[Fact]
 	public void SingletonIsFoundAsTheLoopCreatesAndDestroysIt()
 	{

@@ -301,7 +301,7 @@ namespace UnityEngine
 		{
 			c._destroyed = true;
 			MonoBehaviour mb = c as MonoBehaviour;
-			if (mb == null) return;
+			if (mb is null) return;
 			_behaviours.Remove(mb);
 			_startQueue.Remove(mb);
 			StopCoroutines(mb);
