@@ -420,17 +420,20 @@ public class LevelScoreTests : PlayerTest
 	{
 		_Start();
 		Debug.Log("a line of the first run");
+		PlayerPrefs.SetString("DebugLogServerPassword", "tollhaus");	// as typed in the tool before
 		_Start("key LeftControl+L");	// the tool opens on the start menu
 		var saver = new UnitySendLog.UnitySendLogSaver();
 		Assert.Contains("a line of the first run", File.ReadAllText(saver.GetOutputLog()));	// the previous log file
 		Debug.Log("a line of the second run");
 		Assert.Contains("a line of the second run", File.ReadAllText(saver.GetTempLog()));	// the current one
-		Assert.Contains("OnGUI \"Show Log\" \"Server Passwort\" \"Response\" \"Send Now\"", _Show());
+		Assert.Contains("OnGUI \"Show Log\" \"Server Passwort\" \"tollhaus\" \"Response\" \"Send Now\"", _Show());
 
 		_Type("click 720 667");	// Send Now, as the tool draws it (800x480 scaled to the screen)
 		Assert.Contains("\"Success!\"", _Show());
 		string upload = LogServerStandIn.lastUpload;
 		Assert.Contains("App Name: BridgeConstructor", upload);
+		Assert.StartsWith("tollhaus", upload);	// the server checks it
+		Assert.Contains("Used PW: ********", upload);	// the stored header does not repeat it
 		int newLog = upload.IndexOf("New Log");
 		Assert.Contains("a line of the first run", upload.Substring(0, newLog));
 		Assert.Contains("a line of the second run", upload.Substring(newLog));
