@@ -83,6 +83,33 @@ public class MenuTests : PlayerTest
 		Assert.True(EngineHost.quitRequested);
 	}
 
+	// The entry scene's ad object with PlayHaven there (given a token and secret), started as the scene starts it.
+	static PlayHaven.PlayHavenManager StartAds()
+	{
+		GameObject ads = new GameObject("AdProvider");
+		ads.SetActive(false);
+		PlayHaven.PlayHavenManager manager = ads.AddComponent<PlayHaven.PlayHavenManager>();
+		manager.token = manager.secret = "BridgeConstructor";
+		AdProviderImplementation_PlayHaven playHaven = ads.AddComponent<AdProviderImplementation_PlayHaven>();
+		playHaven.location_Default.internalLocationID = "default";
+		playHaven.location_LevelFinished.internalLocationID = "level_finished";
+		ads.AddComponent<BridgeConstructorAdProvider>().adProvider_Fullscreens = BridgeConstructorAdProvider.Provider.PlayHaven;
+		ads.SetActive(true);
+		return manager;
+	}
+
+	[Fact]
+	public void Job2_MoreGamesAndInterstitialsAreAskedForInTurnWhilePreloadsFail()
+	{
+		StartAds();
+		EngineHost.Step(5);
+		Assert.Contains("PlayHaven: CacheInterstitial more_games", _log);
+		Assert.Contains("PlayHaven: CacheInterstitial default", _log);
+		Assert.Contains("PlayHaven: CacheInterstitial level_finished", _log);
+		Assert.False(TordeRel.AdProvider.AdProvider.HasCachedMoreApps());	// none had content: More games stays hidden
+		_AssertNoProblems();
+	}
+
 	[Fact]
 	public void Job3_OverviewRegionLevelAndBack()
 	{

@@ -1,4 +1,5 @@
-// Stand-in for the PlayHaven SDK (PlayHavenManager, Purchase, Reward, PurchaseResolution, Error): a service with no content to give; each request is logged, nothing gets preloaded, and a content request ends at once as dismissed for lack of content.
+// Stand-in for the PlayHaven SDK (PlayHavenManager, Purchase, Reward, PurchaseResolution, Error): a service with no content to give; each request is logged, a preload request fails on the next frame for lack of content, and a content request ends at once as dismissed for lack of content.
+using System.Collections;
 using UnityEngine;
 
 namespace PlayHaven
@@ -42,6 +43,7 @@ namespace PlayHaven
 		public event PurchaseTriggerHandler OnPurchasePresented;
 		public event RewardTriggerHandler OnRewardGiven;
 		public event DismissHandler OnDismissContent;
+		public event ErrorHandler OnErrorContentRequest;
 
 		private static PlayHavenManager _instance;
 		private int _lastRequestId;
@@ -65,7 +67,15 @@ namespace PlayHaven
 		{
 			int id = _NextRequestId();
 			Debug.Log("PlayHaven: preload request " + id + " for '" + placement + "': no content");
+			StartCoroutine(_FailNextFrame(id));
 			return id;
+		}
+
+		private IEnumerator _FailNextFrame(int requestId)
+		{
+			yield return null;
+			if (OnErrorContentRequest != null)
+				OnErrorContentRequest(requestId, new Error());
 		}
 
 		public int ContentRequest(string placement)
