@@ -348,6 +348,18 @@ public class LevelScoreTests : PlayerTest
 		_AssertNoProblems();
 	}
 
+	[Fact]
+	public void AchievementsAreLoadedAgainAfterAFailedLoadingAndTheWaitingReportGoesOut()
+	{
+		_Start("press GamersNetworkButton", "wait 120");	// signed in
+		var callbacks = (GamersNetwork.Callbacks)typeof(GamersNetwork).GetField("_callbacks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GamersNetwork.Instance);
+		callbacks.achievementsLoadingFailed();	// as the network answers a loading of the achievements
+		Achievements.Instance.BCP_CloseCall.Report();
+		Application.SetInternetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
+		_Type("wait 240");
+		Assert.Contains("GamersNetwork: ReportAchievementSuccess: BCP_CloseCall", _log);
+	}
+
 	// ------------------------------------------------------------ job 16: analytics
 
 	[Fact]
