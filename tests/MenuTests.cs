@@ -111,6 +111,20 @@ public class MenuTests : PlayerTest
 	}
 
 	[Fact]
+	public void Job2_AdRewardReachesTheGameThatListensAfterTheAdsStarted()
+	{
+		PlayHaven.PlayHavenManager manager = StartAds();
+		string rewarded = null;
+		Action<string, int> listener = (name, quantity) => rewarded = name + " x" + quantity;
+		TordeRel.AdProvider.AdProvider.OnRewardPlayer += listener;
+		// PlayHaven gives a reward
+		var given = (PlayHaven.RewardTriggerHandler)typeof(PlayHaven.PlayHavenManager).GetField("OnRewardGiven", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+		given(1, new PlayHaven.Reward { name = "coins", quantity = 5 });
+		TordeRel.AdProvider.AdProvider.OnRewardPlayer -= listener;
+		Assert.Equal("coins x5", rewarded);
+	}
+
+	[Fact]
 	public void Job3_OverviewRegionLevelAndBack()
 	{
 		Assert.Contains("Region1Button [button, disabled]", Play("press PlayButton;show"));
