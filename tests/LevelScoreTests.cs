@@ -452,6 +452,15 @@ public class LevelScoreTests : PlayerTest
 		_AssertNoProblems();
 	}
 
+	[Fact]
+	public void LogToolFollowsTheScreenSize()
+	{
+		_Start("key LeftControl+L");
+		Screen.SetResolution(800, 480, false);	// the window made smaller
+		_Type("click 560 417");	// Send Now, as the tool draws it at its own size
+		Assert.Contains("\"Success!\"", _Show());
+	}
+
 	// ------------------------------------------------------------ the rules these jobs rest on
 
 	private static int _RoundTo50(float score)
