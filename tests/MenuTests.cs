@@ -125,6 +125,22 @@ public class MenuTests : PlayerTest
 	}
 
 	[Fact]
+	public void Job2_BannerStoppedAndShownAgainRunsOneLoop()
+	{
+		AppearingBanner banner = new GameObject("AppearingBanner").AddComponent<AppearingBanner>();
+		banner.ShowBanner(0, 0.4f, 10f, 1f);	// as the demo's start menu shows it, the first after a second
+		EngineHost.Step(30);
+		banner.StopBanner();
+		banner.ShowBanner(0, 0.4f, 10f, 2f);
+		UnityEngine.Random.seed = 3;
+		EngineHost.Step(150);	// each showing draws the wait for the next one
+		float next = UnityEngine.Random.Range(0f, 1f);
+		UnityEngine.Random.seed = 3;
+		UnityEngine.Random.Range(0f, 1f);	// the one showing's draw
+		Assert.Equal(UnityEngine.Random.Range(0f, 1f), next);
+	}
+
+	[Fact]
 	public void Job3_OverviewRegionLevelAndBack()
 	{
 		Assert.Contains("Region1Button [button, disabled]", Play("press PlayButton;show"));
