@@ -353,7 +353,7 @@ public class LevelScoreTests : PlayerTest
 	{
 		_Start("press GamersNetworkButton", "wait 120");	// signed in
 		var callbacks = (GamersNetwork.Callbacks)typeof(GamersNetwork).GetField("_callbacks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GamersNetwork.Instance);
-		callbacks.achievementsLoadingFailed();	// as the network answers a loading of the achievements
+		callbacks.achievementsLoadingFailed();	// as the network answers when the achievements could not be loaded
 		Achievements.Instance.BCP_CloseCall.Report();
 		Application.SetInternetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
 		_Type("wait 240");

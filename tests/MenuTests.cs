@@ -83,7 +83,7 @@ public class MenuTests : PlayerTest
 		Assert.True(EngineHost.quitRequested);
 	}
 
-	// The entry scene's ad object with PlayHaven there (given a token and secret), started as the scene starts it.
+	// The entry scene's ad object, here with a PlayHaven manager (given a token and secret), started as a scene starts it.
 	static PlayHaven.PlayHavenManager StartAds()
 	{
 		GameObject ads = new GameObject("AdProvider");
