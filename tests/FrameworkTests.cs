@@ -227,6 +227,7 @@ public class FrameworkTests : PersistentDataTest
 		SlowService slow = slowObject.AddComponent<SlowService>();
 		services.SetActive(true);
 		Assert.False(slow.IsInitialized());
+		Assert.True(Initializer.IsInitializing);
 
 		ServiceUser user = new GameObject("User").AddComponent<ServiceUser>();
 		Assert.NotNull(user.translations);
@@ -236,6 +237,7 @@ public class FrameworkTests : PersistentDataTest
 		Assert.False(user.enabledEx);
 
 		EngineHost.Step(3);
+		Assert.False(Initializer.IsInitializing);
 		Assert.True(slow.IsInitialized());
 		Assert.True(user.IsInitialized());
 		Assert.True(user.enabledEx);
