@@ -245,6 +245,20 @@ public class FrameworkTests : PersistentDataTest
 		Assert.Equal("Play", user.translations.GetTranslation("PLAY"));
 		user.translations.currentLanguage = "de";
 		Assert.Equal("Spielen", user.translations.GetTranslation("PLAY"));
+
+		// A provider of instances makes its instance again once the old one is gone.
+		GameObject prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		GameObject prefab = new GameObject("Handlers");
+		prefab.transform.parent = prefabs.transform;
+		prefab.AddComponent<RecordingButtonHandler>();
+		DynamicInstanceServiceProvider dynamic = new GameObject("Dynamic").AddComponent<DynamicInstanceServiceProvider>();
+		typeof(DynamicInstanceServiceProvider).GetField("prefabs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dynamic, new[] { prefab });
+		RecordingButtonHandler handlers = Injection.Get<RecordingButtonHandler>(user);
+		Assert.Equal("Handlers", handlers.name);
+		Object.Destroy(handlers.gameObject);
+		EngineHost.Step();
+		Assert.True(Injection.Get<RecordingButtonHandler>(user));
 	}
 
 	[Fact]
