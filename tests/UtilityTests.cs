@@ -32,6 +32,8 @@ public class UtilityTests
 		Assert.Equal(120, Statistics.Factorial(5));
 		Assert.Equal(10, Statistics.Combination(5, 2));
 		Assert.Equal(0.375, Statistics.BinomialProbability(3, 1, 0.5), 6);
+		Assert.Equal(155117520, Statistics.Combination(30, 15));
+		Assert.Equal(155117520 / System.Math.Pow(2, 30), Statistics.BinomialProbability(30, 15, 0.5), 9);
 		for (int i = 0; i < 20; i++)
 		{
 			Assert.InRange(RandomGenerator.Range(2, 5), 2, 4);
