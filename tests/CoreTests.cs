@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 public class CfgParserTests
@@ -17,6 +18,18 @@ public class CfgParserTests
 		float ratio = 0;
 		Assert.True(cfg.Get("Ratio", ref ratio));
 		Assert.Equal(2.5f, ratio);
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");	// a device with decimal commas
+		try
+		{
+			ratio = 0;
+			Assert.True(cfg.Get("Ratio", ref ratio));
+			Assert.Equal(2.5f, ratio);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 		int number = 7;
 		Assert.False(cfg.Get("Ratio", ref number));
 		Assert.Equal(7, number);
