@@ -131,6 +131,24 @@ public class FrameworkTests : PersistentDataTest
 		Input.SetMouseButton(0, false);
 		EngineHost.Step();
 		Assert.Single(handler.pressed);
+
+		// A button with no handler above it still calls back whoever listens to it.
+		GameObject back = new GameObject("BackButton");
+		back.transform.position = new Vector3(3f, 0f, 0f);
+		back.AddComponent<BoxCollider>().size = new Vector3(2f, 1f, 0.2f);
+		SpriteButton backButton = back.AddComponent<SpriteButton>();
+		backButton.inputAxisName = "";
+		back.GetComponent<PointableWidget>().viewCamera = camera;
+		int backPressed = 0;
+		backButton.OnPressed += () => backPressed++;
+		Input.SetMousePosition(camera.WorldToScreenPoint(back.transform.position));
+		EngineHost.Step();
+		Input.SetMouseButton(0, true);
+		EngineHost.Step();
+		Input.SetMouseButton(0, false);
+		EngineHost.Step();
+		Assert.Equal(1, backPressed);
+		Assert.Single(handler.pressed);
 	}
 
 	[Fact]
