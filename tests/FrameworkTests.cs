@@ -44,6 +44,18 @@ public class FrameworkTests : PersistentDataTest
 		}
 	}
 
+	// The game's one tooltip, as BridgeTooltip is, keeping the tips it showed, and its widgets.
+	public class RecordingTooltip : Tooltip<string>
+	{
+		public List<string> triggered = new List<string>();
+		public override void OnEnter() { }
+		public override void OnTrigger(string tip) { triggered.Add(tip); }
+		public override void OnExit() { }
+		public override void OnReset() { }
+	}
+
+	public class TextTooltipWidget : TooltipWidget<string, RecordingTooltip> { }
+
 	// A behaviour with a coroutine that waits on game time, as the score screen's badges do.
 	public class WaitingBehaviour : MonoBehaviour
 	{
@@ -149,6 +161,33 @@ public class FrameworkTests : PersistentDataTest
 		EngineHost.Step();
 		Assert.Equal(1, backPressed);
 		Assert.Single(handler.pressed);
+	}
+
+	[Fact]
+	public void TooltipShowsTheTipOfTheWidgetThePointerMovedOnto()
+	{
+		RecordingTooltip tooltip = new GameObject("Tooltip").AddComponent<RecordingTooltip>();
+		tooltip.triggerDelay = 0.1f;
+		GameObject gui = new GameObject("GUI");
+		Camera camera = new GameObject("Camera").AddComponent<Camera>();
+		camera.transform.parent = gui.transform;
+		camera.transform.position = new Vector3(0f, 0f, -10f);
+		camera.orthographic = true;
+		camera.orthographicSize = 5f;
+		foreach (string tip in new[] { "Simulate", "Pause" })	// side by side; the one on the right updates first
+		{
+			GameObject go = new GameObject(tip + "Button");
+			go.transform.parent = gui.transform;
+			go.transform.position = new Vector3(tip == "Pause" ? -1f : 1f, 0f, 0f);
+			go.AddComponent<BoxCollider>().size = new Vector3(2f, 1f, 0.2f);
+			go.AddComponent<TextTooltipWidget>().tip = tip;
+		}
+
+		Input.SetMousePosition(camera.WorldToScreenPoint(new Vector3(-1f, 0f, 0f)));
+		EngineHost.Step(10);
+		Input.SetMousePosition(camera.WorldToScreenPoint(new Vector3(1f, 0f, 0f)));
+		EngineHost.Step(10);
+		Assert.Equal(new[] { "Pause", "Simulate" }, tooltip.triggered);
 	}
 
 	[Fact]

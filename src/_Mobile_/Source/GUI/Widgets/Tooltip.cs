@@ -31,9 +31,9 @@ public abstract class Tooltip<T> : SingletonMonoBehaviour<Tooltip<T>>
 		OnEnter();
 	}
 
-	public void Exit()
+	public void Exit(T tip)
 	{
-		if(!_isEntered)
+		if(!_isEntered || !Equals(_tip, tip))
 			return;
 		_isEntered = false;
 		_isTriggered = false;

@@ -30,14 +30,14 @@ public class TooltipWidget<TTip, TTooltip> : MonoBehaviour where TTooltip : Tool
 		if(isOver)
 			tooltip.Enter(tip);
 		else
-			tooltip.Exit();
+			tooltip.Exit(tip);
 	}
 
 	void OnDisable()
 	{
 		if(_isOver && SingletonMonoBehaviour<Tooltip<TTip>>.DoesInstanceExist())
 		{
-			SingletonMonoBehaviour<Tooltip<TTip>>.Instance.Exit();
+			SingletonMonoBehaviour<Tooltip<TTip>>.Instance.Exit(tip);
 		}
 		_isOver = false;
 	}
