@@ -24,6 +24,11 @@ public class UtilityTests
 			Assert.NotEqual("never", list.GetRandomElement());
 		Assert.True(list.Remove(d => d.data == "steel"));
 		Assert.Equal(1, list.probabilityValueSum);
+		list[0].probability = 0;
+		list[1].probability = 2;
+		Assert.Equal(2, list[1].probability);
+		Assert.Equal(2, list.probabilityValueSum);
+		Assert.Equal("never", list.GetRandomElement());
 	}
 
 	[Fact]
