@@ -45,6 +45,15 @@ public class UtilityTests
 			Assert.InRange(RandomGenerator.Range(-1.0, 1.0), -1.0, 1.0);
 		}
 		Assert.Equal(RandomHelper.RandomRangeWithSeed(42, 0, 10), RandomHelper.RandomRangeWithSeed(42, 0, 10));
+		// a seeded draw leaves the global generator going on, not starting over
+		UnityExtensions.RandomRangeWithSeed(42, 0f, 1f);
+		float next = UnityEngine.Random.Range(0f, 1f);
+		UnityExtensions.RandomRangeWithSeed(42, 0f, 1f);
+		Assert.NotEqual(next, UnityEngine.Random.Range(0f, 1f));
+		RandomHelper.RandomRangeWithSeed(42, 0f, 1f);
+		next = UnityEngine.Random.Range(0f, 1f);
+		RandomHelper.RandomRangeWithSeed(42, 0f, 1f);
+		Assert.NotEqual(next, UnityEngine.Random.Range(0f, 1f));
 	}
 
 	[Fact]
