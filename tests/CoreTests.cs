@@ -6,7 +6,7 @@ public class CfgParserTests
 	[Fact]
 	public void ReadsTypedEntriesAndSkipsOthers()
 	{
-		var cfg = new CfgParser("DisplayFPS=1\r\n Music = 0 \nName=\"Bridge\"\nRatio=2.5\nbroken line\na=b=c\n");
+		var cfg = new CfgParser("DisplayFPS=1\r\n Music = 0 \nName=\"Bridge\"\nRatio=1\nRatio=2.5\nbroken line\na=b=c\n");	// a key given twice: the last counts
 		bool fps = false, music = true;
 		Assert.True(cfg.Get("DisplayFPS", ref fps));
 		Assert.True(fps);
