@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 public class CfgParserTests
@@ -5,7 +6,7 @@ public class CfgParserTests
 	[Fact]
 	public void ReadsTypedEntriesAndSkipsOthers()
 	{
-		var cfg = new CfgParser("DisplayFPS=1\r\n Music = 0 \nName=\"Bridge\"\nRatio=2.5\nbroken line\na=b=c\n");
+		var cfg = new CfgParser("DisplayFPS=1\r\n Music = 0 \nName=\"Bridge\"\nRatio=1\nRatio=2.5\nbroken line\na=b=c\n");	// a key given twice: the last counts
 		bool fps = false, music = true;
 		Assert.True(cfg.Get("DisplayFPS", ref fps));
 		Assert.True(fps);
@@ -17,6 +18,18 @@ public class CfgParserTests
 		float ratio = 0;
 		Assert.True(cfg.Get("Ratio", ref ratio));
 		Assert.Equal(2.5f, ratio);
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");	// a device with decimal commas
+		try
+		{
+			ratio = 0;
+			Assert.True(cfg.Get("Ratio", ref ratio));
+			Assert.Equal(2.5f, ratio);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 		int number = 7;
 		Assert.False(cfg.Get("Ratio", ref number));
 		Assert.Equal(7, number);

@@ -44,6 +44,18 @@ public class FrameworkTests : PersistentDataTest
 		}
 	}
 
+	// The game's one tooltip, as BridgeTooltip is, keeping the tips it showed, and its widgets.
+	public class RecordingTooltip : Tooltip<string>
+	{
+		public List<string> triggered = new List<string>();
+		public override void OnEnter() { }
+		public override void OnTrigger(string tip) { triggered.Add(tip); }
+		public override void OnExit() { }
+		public override void OnReset() { }
+	}
+
+	public class TextTooltipWidget : TooltipWidget<string, RecordingTooltip> { }
+
 	// A behaviour with a coroutine that waits on game time, as the score screen's badges do.
 	public class WaitingBehaviour : MonoBehaviour
 	{
@@ -131,6 +143,51 @@ public class FrameworkTests : PersistentDataTest
 		Input.SetMouseButton(0, false);
 		EngineHost.Step();
 		Assert.Single(handler.pressed);
+
+		// A button with no handler above it still calls back whoever listens to it.
+		GameObject back = new GameObject("BackButton");
+		back.transform.position = new Vector3(3f, 0f, 0f);
+		back.AddComponent<BoxCollider>().size = new Vector3(2f, 1f, 0.2f);
+		SpriteButton backButton = back.AddComponent<SpriteButton>();
+		backButton.inputAxisName = "";
+		back.GetComponent<PointableWidget>().viewCamera = camera;
+		int backPressed = 0;
+		backButton.OnPressed += () => backPressed++;
+		Input.SetMousePosition(camera.WorldToScreenPoint(back.transform.position));
+		EngineHost.Step();
+		Input.SetMouseButton(0, true);
+		EngineHost.Step();
+		Input.SetMouseButton(0, false);
+		EngineHost.Step();
+		Assert.Equal(1, backPressed);
+		Assert.Single(handler.pressed);
+	}
+
+	[Fact]
+	public void TooltipShowsTheTipOfTheWidgetThePointerMovedOnto()
+	{
+		RecordingTooltip tooltip = new GameObject("Tooltip").AddComponent<RecordingTooltip>();
+		tooltip.triggerDelay = 0.1f;
+		GameObject gui = new GameObject("GUI");
+		Camera camera = new GameObject("Camera").AddComponent<Camera>();
+		camera.transform.parent = gui.transform;
+		camera.transform.position = new Vector3(0f, 0f, -10f);
+		camera.orthographic = true;
+		camera.orthographicSize = 5f;
+		foreach (string tip in new[] { "Simulate", "Pause" })	// side by side; the one on the right updates first
+		{
+			GameObject go = new GameObject(tip + "Button");
+			go.transform.parent = gui.transform;
+			go.transform.position = new Vector3(tip == "Pause" ? -1f : 1f, 0f, 0f);
+			go.AddComponent<BoxCollider>().size = new Vector3(2f, 1f, 0.2f);
+			go.AddComponent<TextTooltipWidget>().tip = tip;
+		}
+
+		Input.SetMousePosition(camera.WorldToScreenPoint(new Vector3(-1f, 0f, 0f)));
+		EngineHost.Step(10);
+		Input.SetMousePosition(camera.WorldToScreenPoint(new Vector3(1f, 0f, 0f)));
+		EngineHost.Step(10);
+		Assert.Equal(new[] { "Pause", "Simulate" }, tooltip.triggered);
 	}
 
 	[Fact]
@@ -227,6 +284,7 @@ public class FrameworkTests : PersistentDataTest
 		SlowService slow = slowObject.AddComponent<SlowService>();
 		services.SetActive(true);
 		Assert.False(slow.IsInitialized());
+		Assert.True(Initializer.IsInitializing);
 
 		ServiceUser user = new GameObject("User").AddComponent<ServiceUser>();
 		Assert.NotNull(user.translations);
@@ -236,6 +294,7 @@ public class FrameworkTests : PersistentDataTest
 		Assert.False(user.enabledEx);
 
 		EngineHost.Step(3);
+		Assert.False(Initializer.IsInitializing);
 		Assert.True(slow.IsInitialized());
 		Assert.True(user.IsInitialized());
 		Assert.True(user.enabledEx);
@@ -243,6 +302,20 @@ public class FrameworkTests : PersistentDataTest
 		Assert.Equal("Play", user.translations.GetTranslation("PLAY"));
 		user.translations.currentLanguage = "de";
 		Assert.Equal("Spielen", user.translations.GetTranslation("PLAY"));
+
+		// A provider of instances makes its instance again once the old one is gone.
+		GameObject prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		GameObject prefab = new GameObject("Handlers");
+		prefab.transform.parent = prefabs.transform;
+		prefab.AddComponent<RecordingButtonHandler>();
+		DynamicInstanceServiceProvider dynamic = new GameObject("Dynamic").AddComponent<DynamicInstanceServiceProvider>();
+		typeof(DynamicInstanceServiceProvider).GetField("prefabs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dynamic, new[] { prefab });
+		RecordingButtonHandler handlers = Injection.Get<RecordingButtonHandler>(user);
+		Assert.Equal("Handlers", handlers.name);
+		Object.Destroy(handlers.gameObject);
+		EngineHost.Step();
+		Assert.True(Injection.Get<RecordingButtonHandler>(user));
 	}
 
 	[Fact]

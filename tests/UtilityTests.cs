@@ -24,6 +24,11 @@ public class UtilityTests
 			Assert.NotEqual("never", list.GetRandomElement());
 		Assert.True(list.Remove(d => d.data == "steel"));
 		Assert.Equal(1, list.probabilityValueSum);
+		list[0].probability = 0;
+		list[1].probability = 2;
+		Assert.Equal(2, list[1].probability);
+		Assert.Equal(2, list.probabilityValueSum);
+		Assert.Equal("never", list.GetRandomElement());
 	}
 
 	[Fact]
@@ -32,12 +37,23 @@ public class UtilityTests
 		Assert.Equal(120, Statistics.Factorial(5));
 		Assert.Equal(10, Statistics.Combination(5, 2));
 		Assert.Equal(0.375, Statistics.BinomialProbability(3, 1, 0.5), 6);
+		Assert.Equal(155117520, Statistics.Combination(30, 15));
+		Assert.Equal(155117520 / System.Math.Pow(2, 30), Statistics.BinomialProbability(30, 15, 0.5), 9);
 		for (int i = 0; i < 20; i++)
 		{
 			Assert.InRange(RandomGenerator.Range(2, 5), 2, 4);
 			Assert.InRange(RandomGenerator.Range(-1.0, 1.0), -1.0, 1.0);
 		}
 		Assert.Equal(RandomHelper.RandomRangeWithSeed(42, 0, 10), RandomHelper.RandomRangeWithSeed(42, 0, 10));
+		// a seeded draw leaves the global generator going on, not starting over
+		UnityExtensions.RandomRangeWithSeed(42, 0f, 1f);
+		float next = UnityEngine.Random.Range(0f, 1f);
+		UnityExtensions.RandomRangeWithSeed(42, 0f, 1f);
+		Assert.NotEqual(next, UnityEngine.Random.Range(0f, 1f));
+		RandomHelper.RandomRangeWithSeed(42, 0f, 1f);
+		next = UnityEngine.Random.Range(0f, 1f);
+		RandomHelper.RandomRangeWithSeed(42, 0f, 1f);
+		Assert.NotEqual(next, UnityEngine.Random.Range(0f, 1f));
 	}
 
 	[Fact]
