@@ -14,6 +14,10 @@ public class DataTests : PersistentDataTest
 		BridgeSaveData loaded;
 		Assert.True(BridgeSerializer.DeSerializeBridge(file, out loaded));
 		Assert.Empty(loaded.Links);
+
+		// no bridge to save: the file that is there stays
+		Assert.False(BridgeSerializer.SerializeBridge(file, null));
+		Assert.True(BridgeSerializer.DeSerializeBridge(file, out loaded));
 	}
 
 	[Fact]
