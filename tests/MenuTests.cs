@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -87,6 +88,10 @@ public class MenuTests : PlayerTest
 	public void Job3_OverviewRegionLevelAndBack()
 	{
 		Assert.Contains("Region1Button [button, disabled]", Play("press PlayButton;show"));
+		var secondScenes = new List<string>();
+		var loadingScreenStates = new List<ScreenController.LoadState>();
+		ScreenController.Instance.SecondSceneLoadedEvent += (sender, arguments) => secondScenes.Add(Application.loadedLevelName);
+		ScreenController.Instance.StartCoroutine(WatchLoadingScreens(loadingScreenStates));
 		string region = Then("press Region0Button", "show");
 		Assert.Contains("scene Region0", region);
 		Assert.Contains("Level1Button [button, disabled]", region);
@@ -97,11 +102,25 @@ public class MenuTests : PlayerTest
 		Then("press PlayButton");
 		Assert.Equal("Region0Level0", Application.loadedLevelName);
 		Assert.Equal(0, SingletonMonoBehaviour<LevelLoader>.Instance.currentLevel);
+		// the second scene is the one after the loading screen, which shows while that scene loads
+		Assert.Equal(new[] { "Region0", "Region0Level0" }, secondScenes);
+		Assert.Equal(new[] { ScreenController.LoadState.LoadRequested, ScreenController.LoadState.LoadRequested }, loadingScreenStates);
 
 		Then("press OKButton", "press BackButton");
 		Assert.Equal("Region0", Application.loadedLevelName);
 		Then("press BackButton");
 		Assert.Equal("Overview", Application.loadedLevelName);
+	}
+
+	// the load state in each frame that a loading screen shows
+	static IEnumerator WatchLoadingScreens(List<ScreenController.LoadState> states)
+	{
+		while (true)
+		{
+			if (Application.loadedLevelName.EndsWith("LoadingScreen"))
+				states.Add(ScreenController.Instance.GetLoadState());
+			yield return null;
+		}
 	}
 
 	[Fact]
