@@ -71,7 +71,9 @@ public class LevelBuildTests : PlayerTest
 	[Fact]
 	public void LinksOfEachMaterialAreBuiltOnTheGridWithMoneyAndCounterFollowingAndTheCameraZoomsAndPans()
 	{
+		Screen.sleepTimeout = -1;	// SleepTimeout.NeverSleep: the level keeps the screen on as it is
 		_StartLevel(1, 7, true);	// 22 m, all four materials; anchors at x -11 and 11, the concrete foundation at (0, -6)
+		Assert.Equal(-1, Screen.sleepTimeout);
 		GameInputController input = BridgeController.Instance.inputCtrl;
 		_Type("scroll -80");	// the wheel zooms out: the whole gap in sight
 		Assert.Equal(input.Zoom_Default + 12, input.GetCameraZoom(), 2);
