@@ -304,7 +304,7 @@ namespace BridgeConstructorStart
 		{
 			GameObject foldout = Make(name, edit, x, 0);
 			AnimationClip clip = new AnimationClip();
-			clip.length = 0.3f;
+			clip.SetCurve(string.Empty, typeof(Transform), "localPosition.x", new AnimationCurve(new Keyframe(0f, x), new Keyframe(0.3f, x)));
 			Add<Animation>(foldout).AddClip(clip, name);
 			Add<FoldoutAnimationEventForwarder>(foldout).ingame = ingame;
 			return foldout.transform;

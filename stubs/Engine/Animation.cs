@@ -8,8 +8,13 @@ namespace UnityEngine
 
 	public class AnimationClip : Object
 	{
-		// Unity computes it from the clip's curves, which are not here: the scene sets it
-		public float length;
+		// as Unity: the time of the curves' last key (the curves are not sampled)
+		public float length { get; private set; }
+
+		public void SetCurve(string relativePath, System.Type type, string propertyName, AnimationCurve curve)
+		{
+			if (curve.length > 0) length = Mathf.Max(length, curve.keys[curve.length - 1].time);
+		}
 	}
 
 	public class AnimationState
