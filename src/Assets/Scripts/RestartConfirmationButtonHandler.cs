@@ -5,8 +5,7 @@ public class RestartConfirmationButtonHandler : ButtonHandler
 {
 	public override void OnButtonPressed(Button button)
 	{
-		var name = button.name;
-		switch (name)
+		switch (button.name)
 		{
 		case "YesButton":
 			SingletonMonoBehaviour<PlayerProfile>.Instance.Reset(true);

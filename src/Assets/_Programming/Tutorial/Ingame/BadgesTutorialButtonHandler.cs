@@ -1,9 +1,6 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class BadgesTutorialButtonHandler : ButtonHandler {
-	
-	private static Dictionary<string, int> di;
 	
 	public override void OnButtonPressed (Button button) {
 		switch (button.name)
