@@ -32,7 +32,7 @@ public class BadgeManager : SingletonMonoBehaviour<BadgeManager> {
 		public Badge badge;
 		public bool accomplished;
 	}
-	public BadgeData[,,] badges = new BadgeData[4,8,5];
+	public BadgeData[,,] badges = new BadgeData[RegionLoader.REGION_COUNT,LevelLoader.LEVEL_COUNT,badgeCountPerLevel];
 	
 	const string allBadgesAccomplishedMsgShownID = "AllBadgesAccomplishedMessageShown";
 	const string reachedRankMsgShownID = "ReachedRankMessageShown";
@@ -165,8 +165,8 @@ public class BadgeManager : SingletonMonoBehaviour<BadgeManager> {
 	}
 	
 	void _UpdateBadges() {
-		for(int i = 0; i < 4; i++) {
-			for(int j = 0; j < 8; j++) {
+		for(int i = 0; i < RegionLoader.REGION_COUNT; i++) {
+			for(int j = 0; j < LevelLoader.LEVEL_COUNT; j++) {
 				string level = "Region" + i + "Level" + j;
 				string[] badgeStrings = {GetBadgeId(level, Badge.CARPROOF),
 										 GetBadgeId(level, Badge.TRUCKPROOF),
@@ -199,9 +199,9 @@ public class BadgeManager : SingletonMonoBehaviour<BadgeManager> {
 	
 	public int GetAllAccomplishedBadgeCount() {
 		int count = 0;
-		for(int i = 0; i < 4; i++) {
-			for(int j = 0; j < 8; j++) {
-				for(int l = 0; l < 5; l++) {
+		for(int i = 0; i < RegionLoader.REGION_COUNT; i++) {
+			for(int j = 0; j < LevelLoader.LEVEL_COUNT; j++) {
+				for(int l = 0; l < badgeCountPerLevel; l++) {
 					if(badges[i,j,l].accomplished == true) {
 						count++;
 					}
@@ -220,8 +220,8 @@ public class BadgeManager : SingletonMonoBehaviour<BadgeManager> {
 	
 	public int GetAccomplishedBadgeCount(int region) {
 		int count = 0;
-		for(int j = 0; j < 8; j++) {
-			for(int l = 0; l < 5; l++) {
+		for(int j = 0; j < LevelLoader.LEVEL_COUNT; j++) {
+			for(int l = 0; l < badgeCountPerLevel; l++) {
 				if(badges[region, j,l].accomplished == true) {
 					count++;
 				}
@@ -235,9 +235,9 @@ public class BadgeManager : SingletonMonoBehaviour<BadgeManager> {
 	}
 	
 	public void AccomplishAllBadges() {
-		for(int i = 0; i < 4; i++) {
-			for(int j = 0; j < 8; j++) {
-				for(int l = 0; l < 5; l++) {
+		for(int i = 0; i < RegionLoader.REGION_COUNT; i++) {
+			for(int j = 0; j < LevelLoader.LEVEL_COUNT; j++) {
+				for(int l = 0; l < badgeCountPerLevel; l++) {
 					badges[i,j,l].accomplished = true;
 				}
 			}
@@ -291,8 +291,8 @@ public class BadgeManager : SingletonMonoBehaviour<BadgeManager> {
 	}
 	
 	void _ResetBadges() {
-		for(int i = 0; i < 4; i++) {
-			for(int j = 0; j < 8; j++) {
+		for(int i = 0; i < RegionLoader.REGION_COUNT; i++) {
+			for(int j = 0; j < LevelLoader.LEVEL_COUNT; j++) {
 				string level = "Region" + i + "Level" + j;
 				string[] badgeStrings = {GetBadgeId(level, Badge.TRUCKPROOF),
 										 GetBadgeId(level, Badge.CARPROOF),
@@ -401,7 +401,7 @@ public class BadgeManager : SingletonMonoBehaviour<BadgeManager> {
 	}
 
 	public int GetOneDimensionalIndex(int region, int level) {
-		return level + region * 8;
+		return level + region * LevelLoader.LEVEL_COUNT;
 	}
 	
 	public int GetBadgesRequiredForRegion(int regionIndex) {
